@@ -1,0 +1,54 @@
+using UnityEngine;
+using System.Collections;
+
+public class CarMoviment : MonoBehaviour {
+   
+    float random;
+    public GameObject[] ways;
+	public GameObject car;
+    Vector3 points;
+    public bool cancelall;
+	int contador;
+
+    GameObject newcar;
+	// Use this for initialization
+    bool executar;
+    Vector3 v;
+	void Start () {
+	    // The car always runs 950 units below each waypoint. ways must hold at least one entry.
+	    newcar = Instantiate(car, new Vector3(ways[0].transform.position.x, ways[0].transform.position.y - 950, ways[0].transform.position.z), Quaternion.identity) as GameObject;
+        newcar.SetActive(true);
+        StartCoroutine(Mover());
+	}
+	
+	// Update is called once per frame
+	 void Update () {
+	    if (!cancelall)
+	    {
+	        // The look target uses the car's own height, so only the horizontal direction counts.
+	        Quaternion rotationAmount = Quaternion.LookRotation(new Vector3(points.x, newcar.transform.position.y, points.z) - newcar.transform.position);
+            // A factor of Time.deltaTime eases the rotation a small fraction each frame.
+            newcar.transform.rotation = Quaternion.Slerp(newcar.transform.rotation, Quaternion.Euler(270f, rotationAmount.y, rotationAmount.z), Time.deltaTime * 1f);
+	    }
+    }
+    private System.Collections.IEnumerator Mover()
+    {
+        points = ways[contador].transform.position;
+
+        // Each leg takes 1 to 2 s, and the wait has the same length, so the next MoveTo starts as
+        // the previous one ends.
+        random = Random.Range(1f, 2f);
+
+        iTween.MoveTo(newcar, iTween.Hash("x", points.x, "y", points.y - 950, "z", points.z, "time", random, "easetype", iTween.EaseType.linear));
+
+        yield return new WaitForSeconds(random);
+		if (!cancelall) {
+						// The index grows without wrapping. Running past the last entry of ways
+						// throws.
+						contador++;
+						StartCoroutine (Mover ());
+				} else {
+			StopCoroutine(Mover());
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ConectObject : MonoBehaviour {
+
+	void OnTriggerEnter (Collider col){
+    
+      if (col.gameObject.tag == ("Rope")) {
+	  }
+	  
+	}
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class SimpleRotateAround : MonoBehaviour
+{
+	public float speed = 1f;
+
+	public GameObject lookObject;
+
+	public SimpleRotateAround()
+	{
+	}
+
+	private void Start()
+	{
+	}
+
+	private void FixedUpdate()
+	{
+		if ((bool)this.lookObject)
+		{
+			// Speed is in degrees per second about world up. It is negated, so positive speeds
+			// turn clockwise seen from above.
+			base.transform.RotateAround(this.lookObject.transform.position, Vector3.up, -this.speed * Time.deltaTime);
+		}
+	}
+}
