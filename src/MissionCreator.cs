@@ -114,7 +114,7 @@ public class MissionCreator : MonoBehaviour
                 {
                     // Only COMBAT aircraft get the combat list; every other category gets the
                     // non-combat one.
-                    if (menucontroller.TrueFlyHeli[i].GetComponent<AircraftInfo>().aircraftCategory == AircraftCategory.COMBAT)
+                    if (menucontroller.TrueFlyHeli[i].GetComponent<AircraftInfo>().aircraftCategory == AircraftCategory.Army)
                         currMissions = armyModeMissionsCombat;
                     else
                         currMissions = armyModeMissionsNonCombat;

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker component: its callers only find, remove or disable it.
+/// </summary>
+public class NPCPath : MonoBehaviour
+{
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts as a fresh process would: the engine reset, every static of the game and the stand-ins back to its
+// first value, PlayerPrefs in memory, and what the scripts print captured.
+public static class Game
+{
+    static readonly List<KeyValuePair<FieldInfo, object>> statics = new List<KeyValuePair<FieldInfo, object>>();
+    static StringWriter output;
+
+    static Game()
+    {
+        foreach (Assembly a in new[] { typeof(PelroVex).Assembly, typeof(GameObject).Assembly })
+            foreach (Type t in a.GetTypes().Where(t => !t.IsGenericTypeDefinition))
+            {
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                    if (!f.IsInitOnly && !f.IsLiteral) statics.Add(new KeyValuePair<FieldInfo, object>(f, f.GetValue(null)));
+            }
+    }
+
+    public static string Root
+    {
+        get
+        {
+            string dir = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "Helicopter.slnx"))) dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+    }
+
+    public static void Fresh()
+    {
+        foreach (KeyValuePair<FieldInfo, object> s in statics) s.Key.SetValue(null, s.Value);
+        EngineHost.Reset();
+        EngineHost.ResourcesRoot = Path.Combine(Root, "Assets", "Resources");
+        output = new StringWriter();
+        Console.SetOut(output);
+    }
+
+    // What the scripts printed since the last call.
+    public static string Printed()
+    {
+        string s = output.ToString();
+        output.GetStringBuilder().Clear();
+        return s;
+    }
+
+    public static int Count(string text, string part)
+    {
+        int n = 0;
+        for (int i = text.IndexOf(part); i >= 0; i = text.IndexOf(part, i + part.Length)) n++;
+        return n;
+    }
+}
