@@ -37,9 +37,6 @@ public static class Program
 // The host's commands, one a line (see DESIGN.md "The host"); the tests drive the same ones.
 public static class Commands
 {
-    // Scene roots seen so far, so that objects that went inactive can still be shown.
-    static readonly HashSet<GameObject> roots = new HashSet<GameObject>();
-
     public static void Run(string line)
     {
         line = line.Trim();
@@ -73,20 +70,11 @@ public static class Commands
     // Every object of that name (or root/child path), active ones first; inactive ones only when asked for.
     static List<GameObject> Named(string name, bool inactiveToo)
     {
-        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>()) roots.Add(t.root.gameObject);
-        roots.RemoveWhere(r => r == null);
         string[] path = name.Split(new[] { '/' }, 2);
         List<GameObject> found = new List<GameObject>();
-        foreach (GameObject r in roots)
-        {
-            if (path.Length == 2)
-            {
-                Transform t = r.name == path[0] ? r.transform.Find(path[1]) : null;
-                if (t != null) found.Add(t.gameObject);
-            }
-            else
-                foreach (Transform t in r.GetComponentsInChildren<Transform>(true)) if (t.name == name) found.Add(t.gameObject);
-        }
+        foreach (GameObject g in EngineHost.Objects)
+            if (path.Length == 2 ? g.name == path[0] && g.transform.Find(path[1]) != null : g.name == name)
+                found.Add(path.Length == 2 ? g.transform.Find(path[1]).gameObject : g);
         return found.Where(g => inactiveToo || g.activeInHierarchy).OrderBy(g => g.activeInHierarchy ? 0 : 1).ToList();
     }
 

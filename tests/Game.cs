@@ -59,3 +59,31 @@ public static class Game
         return n;
     }
 }
+
+// The play host's start and commands, as a user drives them.
+public static class Host
+{
+    // A fresh start in the named scene (the host's first scene is Splash).
+    public static void Start(string scene = "Splash")
+    {
+        Game.Fresh();
+        Scenes.Register();
+        EngineHost.LoadScene(scene);
+        EngineHost.Run(0.1f);
+    }
+
+    // From the splash to the menu of GameScene, as a first start does.
+    public static void Menu()
+    {
+        Start();
+        Run("wait 8");
+        Game.Printed();
+    }
+
+    // Runs the commands and gives what they and the scripts printed.
+    public static string Run(params string[] commands)
+    {
+        foreach (string c in commands) Commands.Run(c);
+        return Game.Printed();
+    }
+}

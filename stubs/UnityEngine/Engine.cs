@@ -379,6 +379,8 @@ namespace UnityEngine
             Engine.prefabs[path] = prefab;
         }
         public static void LoadScene(string name) { Engine.LoadScene(name); }
+        // Every object of the loaded scenes, active or not (the host's `show` and `call` look them up by name).
+        public static GameObject[] Objects { get { return Engine.Live().ToArray(); } }
         public static void Step() { Engine.Step(); }
         public static void Run(float seconds)
         {
