@@ -23,6 +23,7 @@ public static class Program
         EngineHost.Run(0.1f);
         string line;
         while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null) Commands.Run(line);
+        PlayerPrefs.Save();
     }
 
     // The repo folder: the first one up from dir that holds Assets/Resources.

@@ -26,10 +26,10 @@ namespace UnityEngine
         static bool Awake(Behaviour b) { return building == 0 && !b.owner.isAsset && b.owner.activeInHierarchy; }
 
         // ---- messages ----
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static MethodInfo Find(Type type, string name)
         {
-            string key = type.FullName + ":" + name;
+            (Type, string) key = (type, name);
             if (methods.TryGetValue(key, out MethodInfo m)) return m;
             for (Type t = type; t != null && m == null; t = t.BaseType)
                 m = t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
@@ -315,6 +315,7 @@ namespace UnityEngine
             Time.realtimeSinceStartup += Time.fixedDeltaTime;
             foreach (MonoBehaviour mb in Running().ToArray())
                 if (!mb.started && !mb.destroyed) { mb.started = true; Send(mb, "Start"); }
+            MonoBehaviour[] running = Running().ToArray();
             foreach (Renderer r in Object.FindObjectsOfType<Renderer>())
                 if (r.enabled && visible.Add(r)) SendToObject(r.gameObject, "OnBecameVisible", null);
             foreach (Renderer r in visible.ToArray())
@@ -327,11 +328,11 @@ namespace UnityEngine
             {
                 float dt = Time.deltaTime;
                 Time.deltaTime = Time.fixedDeltaTime;
-                foreach (MonoBehaviour mb in Running().ToArray()) if (mb.enabled && !mb.destroyed) Send(mb, "FixedUpdate");
+                foreach (MonoBehaviour mb in running) if (mb.isActiveAndEnabled && !mb.destroyed) Send(mb, "FixedUpdate");
                 Physics.Simulate(Time.fixedDeltaTime);
                 Time.deltaTime = dt;
             }
-            foreach (MonoBehaviour mb in Running().ToArray()) if (mb.enabled && !mb.destroyed && mb.started) Send(mb, "Update");
+            foreach (MonoBehaviour mb in running) if (mb.isActiveAndEnabled && !mb.destroyed && mb.started) Send(mb, "Update");
             foreach (Pending p in invokes.ToArray())
             {
                 if (!invokes.Contains(p) || Time.time < p.time) continue;
@@ -341,13 +342,13 @@ namespace UnityEngine
                 CallByName(p.owner, p.method, null);
             }
             foreach (Coroutine co in coroutines.ToArray()) if (!co.done) Resume(co);
-            foreach (MonoBehaviour mb in Running().ToArray()) if (mb.enabled && !mb.destroyed && mb.started) Send(mb, "LateUpdate");
+            foreach (MonoBehaviour mb in running) if (mb.isActiveAndEnabled && !mb.destroyed && mb.started) Send(mb, "LateUpdate");
             foreach (Camera cam in Object.FindObjectsOfType<Camera>())
             {
                 SendToObject(cam.gameObject, "OnPreRender", null);
                 SendToObject(cam.gameObject, "OnPostRender", null);
             }
-            foreach (MonoBehaviour mb in Running().ToArray()) if (mb.enabled && !mb.destroyed) Send(mb, "OnGUI");
+            foreach (MonoBehaviour mb in running) if (mb.isActiveAndEnabled && !mb.destroyed) Send(mb, "OnGUI");
             GUI.clickedLabel = null;
             Input.EndFrame();
             foreach (KeyValuePair<Object, float> d in pendingDestroy.ToArray())

@@ -117,7 +117,7 @@ namespace UnityEngine
             File.WriteAllLines(file, values.Select(kv => (kv.Value is int ? "i" : kv.Value is float ? "f" : "s") + "\t" +
                 Uri.EscapeDataString(kv.Key) + "\t" + Uri.EscapeDataString(Convert.ToString(kv.Value, CultureInfo.InvariantCulture))));
         }
-        static void Set(string key, object value) { values[key] = value; Save(); }
+        static void Set(string key, object value) { values[key] = value; }
         public static void SetInt(string key, int value) { Set(key, value); }
         public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }
@@ -125,7 +125,7 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue = 0f) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); Save(); }
+        public static void DeleteKey(string key) { values.Remove(key); }
         public static void DeleteAll() { values.Clear(); Save(); }
         // What the host's `prefs` command prints.
         public static object Get(string key) { return values.TryGetValue(key, out object v) ? v : null; }
