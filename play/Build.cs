@@ -87,7 +87,6 @@ public static class Build
     public static GameObject Prefab(GameObject go, string path)
     {
         EngineHost.RegisterPrefab(path, go);
-        foreach (Transform child in go.transform) Prefab(child.gameObject, path + "/" + child.name);
         return go;
     }
 

@@ -19,6 +19,11 @@ public static class MenuScene
         menuScript.cubeHelicopter = global::Build.Obj("cubeHelicopter", helicopterMenu);
         GameObject cubeAudio = global::Build.Obj("CubehelToGetaudio", helicopterMenu);
         cubeAudio.AddComponent<AudioSource>();
+        // The menu's views of it: MoveFoward drifts them, the enabled HeadMovementMenu<id> sways and holds the menu camera.
+        GameObject dolly = global::Build.Obj("MoveFoward", helicopterMenu);
+        dolly.AddComponent<MoveFoward>();
+        for (int i = 0; i < 3; i++) global::Build.Obj("HeadMovementMenu" + i, dolly).AddComponent<HeadMovementMenu>().idCamera = i;
+        global::Build.Add<GameCameraMenu>("GameCameraMenu", dolly).gameObject.AddComponent<Camera>();
 
         GameObject canvas = global::Build.UI("MenuController");
         canvas.AddComponent<Canvas>();

@@ -751,7 +751,9 @@ public class MenuController : MonoBehaviour
     public void SelectMissionStyleMenu(Button sender) {
 
         // Button names follow "mission_<style>", so [1] is the style; this array is also read
-        // later as the current style by many methods.
+        // later as the current style by many methods, so a style that is not owned puts the old
+        // one back.
+        string[] lastStyleId = missionStyleId;
         missionStyleId = sender.name.Split('_');
 
         int management = -1;
@@ -802,6 +804,7 @@ public class MenuController : MonoBehaviour
             string styl = missionStyleId[1].ToLower();
             InAppManager.StartPurchase(styl);
             CheckMissionStyleBought();
+            missionStyleId = lastStyleId;
             return;
         }
 

@@ -77,6 +77,7 @@ public class TGHeyZap : MonoBehaviour
         SetInterstitialListeners();
         SetRewardedListeners();
         SetVideoListeners();
+        SetAdListeners();
     }
 
 //Show a banner

@@ -22,8 +22,8 @@ namespace UnityEngine
         internal static string sceneName = "";
 
         internal static void Register(GameObject go) { objects.Add(go); }
-        internal static IEnumerable<GameObject> Live() { return objects.Where(g => !g.destroyed && !g.isAsset).ToArray(); }
-        static bool Awake(Behaviour b) { return building == 0 && !b.owner.isAsset && b.owner.activeInHierarchy; }
+        internal static IEnumerable<GameObject> Live() { return objects.Where(g => !g.destroyed && !g.transform.root.gameObject.isAsset).ToArray(); }
+        static bool Awake(Behaviour b) { return building == 0 && !b.transform.root.gameObject.isAsset && b.owner.activeInHierarchy; }
 
         // ---- messages ----
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
@@ -105,7 +105,7 @@ namespace UnityEngine
             for (int i = 0; i < tree.Count; i++)
             {
                 GameObject g = tree[i];
-                if (g.isAsset || before[i] == g.activeInHierarchy) continue;
+                if (g.transform.root.gameObject.isAsset || before[i] == g.activeInHierarchy) continue;
                 foreach (Component c in g.components.ToArray())
                     if (c is MonoBehaviour mb && !mb.destroyed)
                     {

@@ -63,7 +63,7 @@ namespace UnityEngine
                 if (!go.activeInHierarchy) continue;
                 if (type.IsAssignableFrom(typeof(GameObject))) found.Add(go);
                 foreach (Component c in go.components)
-                    if (type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) found.Add(c);
+                    if (type.IsInstanceOfType(c) && !c.destroyed) found.Add(c);
             }
             Array typed = Array.CreateInstance(type, found.Count);
             for (int i = 0; i < found.Count; i++) typed.SetValue(found[i], i);

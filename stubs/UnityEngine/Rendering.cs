@@ -26,7 +26,7 @@ namespace UnityEngine
         public RenderTexture targetTexture;
 
         // The first enabled camera, on an active object, tagged MainCamera.
-        public static Camera main { get { return FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera")); } }
+        public static Camera main { get { return FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera")); } }
         public void Render() { }
     }
 
