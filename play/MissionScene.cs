@@ -202,6 +202,7 @@ public static class MissionScene
         // The fire (its zone tagged FireArea), the water pipe, the balloon and the base to destroy, the blimp.
         mission.Fire = Trigger(Template("Fire", templates));
         Trigger(global::Build.Obj("FireArea", mission.Fire)).tag = "FireArea";
+        mission.Fire.AddComponent<FireCheck>();
         mission.FirePipe = Pipe(templates);
         mission.Baloon = Target("Baloon", templates);
         BalaoCheck balloon = mission.Baloon.AddComponent<BalaoCheck>();
@@ -292,6 +293,7 @@ public static class MissionScene
         explode.fireaudio = global::Build.Clip("fire");
         explode.dirigivel2 = global::Build.Mesh("dirigivel2", blimp).gameObject;
         explode.dirigivel2.AddComponent<BoxCollider>().enabled = false;
+        explode.dirigivel2.AddComponent<FireCheck>();
         return blimp;
     }
 

@@ -86,7 +86,7 @@ public static class Commands
         return go;
     }
 
-    // A public method of a component of the named object, with its argument converted to the parameter's type.
+    // A public instance method (as a scene's button event calls) of a component of the named object, with its argument converted to the parameter's type.
     static void Call(string objectName, string method, string arg)
     {
         List<GameObject> objects = Named(objectName, false);
@@ -95,7 +95,7 @@ public static class Commands
         foreach (GameObject go in objects)
             foreach (Component c in go.GetComponents<Component>())
             {
-                MethodInfo m = c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
+                MethodInfo m = c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
                     .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == count);
                 if (m == null) continue;
                 object[] args = null;
@@ -105,7 +105,7 @@ public static class Commands
                     if (!ToArg(arg, m.GetParameters()[0].ParameterType, out value)) { Console.WriteLine("cannot pass " + arg + " to " + method); return; }
                     args = new[] { value };
                 }
-                try { m.Invoke(m.IsStatic ? null : c, args); }
+                try { m.Invoke(c, args); }
                 catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
                 EngineHost.Step();
                 return;

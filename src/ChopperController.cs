@@ -131,6 +131,12 @@ public class ChopperController : MonoBehaviour
             body.angularVelocity = Vector3.zero;
             transform.rotation = Quaternion.Euler(0f, transform.eulerAngles.y, 0f);
             altitudeSpeed = 0f;
+            // Set down on the goal helipad while the mission points there: the mission is done.
+            MissionController mission = FindObjectOfType<MissionController>();
+            if (MissionController.Ingame && collision.gameObject == mission.Helipads[mission.helipadIdFinal] && mission.finalpointDist == collision.transform.position)
+            {
+                mission.CompleteMission();
+            }
         }
     }
 

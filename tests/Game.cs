@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -12,6 +13,7 @@ using UnityEngine;
 public static class Game
 {
     static readonly List<KeyValuePair<FieldInfo, object>> statics = new List<KeyValuePair<FieldInfo, object>>();
+    static readonly Dictionary<IList, object[]> lists = new Dictionary<IList, object[]>();
     static StringWriter output;
 
     static Game()
@@ -21,7 +23,12 @@ public static class Game
             {
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                    if (!f.IsInitOnly && !f.IsLiteral) statics.Add(new KeyValuePair<FieldInfo, object>(f, f.GetValue(null)));
+                {
+                    if (f.IsLiteral) continue;
+                    object v = f.GetValue(null);
+                    if (!f.IsInitOnly) statics.Add(new KeyValuePair<FieldInfo, object>(f, v));
+                    if (v is IList list && !list.IsFixedSize) lists[list] = list.Cast<object>().ToArray();
+                }
             }
     }
 
@@ -38,6 +45,7 @@ public static class Game
     public static void Fresh()
     {
         foreach (KeyValuePair<FieldInfo, object> s in statics) s.Key.SetValue(null, s.Value);
+        foreach (KeyValuePair<IList, object[]> l in lists) { l.Key.Clear(); foreach (object o in l.Value) l.Key.Add(o); }
         EngineHost.Reset();
         EngineHost.ResourcesRoot = Path.Combine(Root, "Assets", "Resources");
         output = new StringWriter();
