@@ -109,6 +109,12 @@ public static class MenuScene
         quit.AddComponent<QuitGameScript>();
         global::Build.Button("ButtonQuitStandalone", canvas).gameObject.AddComponent<ButtonQuitStandalone>();
 
+        // The controls choice, joystick or tilt, with a glow on the chosen one.
+        ChangeControllerType controls = global::Build.Button("ChangeControllerType", canvas).gameObject.AddComponent<ChangeControllerType>();
+        controls.glowjoy = global::Build.Image("glowjoy", controls.gameObject).gameObject;
+        controls.glowphone = global::Build.Image("glowphone", controls.gameObject).gameObject;
+        controls.headerText = global::Build.Text("headerText", controls.gameObject).gameObject;
+
         DeviceBackButton back = global::Build.Add<DeviceBackButton>("DeviceBackButton");
         back.OffersScreen = menu.offersObj;
         back.FuelScreen = menu.offerFuel;

@@ -11,7 +11,7 @@ public static class MissionScene
     public static GameObject[] Helicopters;
 
     static MissionController mission;
-    static GameObject explosion, fire;
+    static GameObject explosion, fire, enemyMissil;
 
     public static void Build()
     {
@@ -36,6 +36,22 @@ public static class MissionScene
         creator.hospitalHelipad = mission.Helipads[3];
         creator.StyleMissions = new[] { "free", "army", "coastguard", "transport", "tvnews", "tour" };
         mission.missionCreator = creator;
+
+        // Editor tools, as the scene saved them: the one-shot ones with their executar box ticked.
+        HelicopterMenuGenerator generator = global::Build.Add<HelicopterMenuGenerator>("HelicopterMenuGenerator");
+        generator._helicopters = Helicopters;
+        // Its icon camera: the main camera that the generator and the screenshot button render.
+        generator.gameObject.AddComponent<Camera>();
+        generator.tag = "MainCamera";
+        global::Build.Add<SaveScreenShot>("SaveScreenShot");
+        global::Build.Mesh("FindBoxColider-mc").gameObject.AddComponent<FindBoxColider>().executar = true;
+        global::Build.Add<PathRaycast>("PathRaycast").executar = true;
+        RenamePoints rename = global::Build.Add<RenamePoints>("RenamePoints");
+        for (int i = 0; i < 2; i++) Point("point" + i, rename.gameObject, new Vector3(100 * i, 0, 50)).AddComponent<PathPoint>();
+        rename.executar = true;
+        global::Build.Add<ListMaterialType>("ListMaterialType").materialList = new[] { global::Build.Material("leaves", "Nature/Tree Creator Leaves"),
+            global::Build.Material("fence", "Legacy Shaders/Transparent/Cutout/Diffuse"), global::Build.Material("wall") };
+        global::Build.Add<WayPointPlacer>("WayPointPlacer").gameObject.AddComponent<NPCPath>();
     }
 
     // ---- the world ----
@@ -82,6 +98,8 @@ public static class MissionScene
 
         // The far-clip and fog setting of every camera.
         global::Build.Add<CameraFarController>("CameraFarController");
+        // Filters the device's tilt for the tilt steering (JoystickManche).
+        global::Build.Add<CalibrationManager>("CalibrationManager");
     }
 
     static GameObject Point(string name, GameObject parent, Vector3 position)
@@ -213,7 +231,18 @@ public static class MissionScene
         BuildCheck building = mission.Build.AddComponent<BuildCheck>();
         building.Explosion = explosion;
         building.undostopableFire = fire;
+        // The base fires back once a second at where the helicopter is (the missiles follow a tween, no thrust).
+        enemyMissil = Missile("MissilEnemy", shot => shot.AddComponent<MissilEnemyScrip>().explosion = explosion);
+        Launcher<EnemyShoot>(mission.Build).missilObject = enemyMissil;
         mission.dirigivel = Blimp(templates);
+    }
+
+    // A missile launcher with its exit, up in front.
+    static T Launcher<T>(GameObject parent) where T : Component
+    {
+        T launcher = global::Build.Add<T>(typeof(T).Name, parent);
+        global::Build.Obj("missileexit", launcher.gameObject).transform.localPosition = new Vector3(0, 10, 5);
+        return launcher;
     }
 
     static GameObject Template(string name, GameObject parent)
@@ -309,7 +338,7 @@ public static class MissionScene
         global::Build.Mesh("Body", mover);
         path.objsToMove = new[] { global::Build.Prefab(mover, "PathToMove") };
 
-        global::Build.Mesh("Boat").gameObject.AddComponent<Boat>();
+        Boat boat = global::Build.Mesh("Boat").gameObject.AddComponent<Boat>();
 
         CloudCreating clouds = global::Build.Add<CloudCreating>("CloudCreating");
         clouds.CloudMat = global::Build.Material("CloudMat");
@@ -332,6 +361,39 @@ public static class MissionScene
         cow.AddComponent<Vacarotatearound>();
         storm.AddComponent<CheckBuyTvNewsPack>().vacaPrefab = global::Build.Prefab(cow, "vaca");
         mission.BuysInGame = new[] { storm };
+
+        // A ship on its own route (it holds still while the helicopter is landed).
+        PathMoveController route = global::Build.Add<PathMoveController>("ShipPath");
+        route.speed = 10f;
+        for (int i = 0; i < 3; i++) Point("ShipPoint" + i, route.gameObject, new Vector3(-2000 + 500 * i, 0, -1500 - 400 * (i % 2))).AddComponent<PathPoint>();
+        route.onlyThisToMove = Point("Ship", null, new Vector3(-2000, 0, -1500));
+        route.onlyThisToMove.AddComponent<PathToMove>();
+        global::Build.Mesh("Hull", route.onlyThisToMove);
+
+        // The sinking ship: a touch shows its boats, then its missiles (a launcher firing once a second), then it sinks.
+        BuyRescuePack wreck = Trigger(global::Build.Mesh("BuyRescuePack").gameObject).AddComponent<BuyRescuePack>();
+        wreck.transform.position = new Vector3(1200, 0, -2200);
+        wreck.boats = global::Build.Mesh("boats", wreck.gameObject, false).gameObject;
+        wreck.missiles = global::Build.Obj("missiles", wreck.gameObject, false);
+        Launcher<ModelMissile>(wreck.missiles).missilObject = enemyMissil;
+
+        LightTimer timer = global::Build.Add<LightTimer>("LightTimer");
+        timer.light = timer.gameObject.AddComponent<Light>();
+        // The sphere whose contacts show the far objects (it hides them all at the start).
+        global::Build.Add<ColisorTrigger>("ColisorTrigger").gameObject.AddComponent<SphereCollider>().isTrigger = true;
+
+        // One that aims at the whale, two that circle the boat, a car that picks its paint, a pulsing point.
+        Point("SmoothLookAt", null, new Vector3(0, 40, 200)).AddComponent<SmoothLookAt>().target = whale.transform;
+        SimpleRotateAround gull = Point("SimpleRotateAround", null, new Vector3(60, 30, 0)).AddComponent<SimpleRotateAround>();
+        gull.lookObject = boat.gameObject;
+        gull.speed = 30f;
+        RotateCamAround orbit = Point("RotateCamAround", null, new Vector3(0, 20, -80)).AddComponent<RotateCamAround>();
+        orbit.lookObject = boat.gameObject;
+        orbit.speed = 10f;
+        RandomCarMaterial paint = global::Build.Add<RandomCarMaterial>("RandomCarMaterial");
+        paint.mainCar = global::Build.Mesh("car", paint.gameObject).gameObject;
+        paint.materials = Materials("carPaint", 3);
+        global::Build.Mesh("PointPulse").gameObject.AddComponent<PointPulse>();
     }
 
     // ---- the camera rig prefab: MissionController parents a copy to the helicopter at GameStart ----
@@ -354,6 +416,9 @@ public static class MissionScene
         main.AddComponent<GameCamera>();
         main.AddComponent<CameraFly>();
         main.AddComponent<PinchZoom>().cam = manager.mainCamera;
+        // The camera that the flares measure their distance to, and a view that keeps aiming at the main rotor.
+        main.AddComponent<CameraForLens>();
+        global::Build.Add<TGSmoothLookAt>("TGSmoothLookAt", rig).transform.localPosition = new Vector3(0, 10, -30);
 
         mission.camerasPrefab = global::Build.Prefab(rig, "Cameras");
         return manager.mainCamera;
@@ -387,6 +452,8 @@ public static class MissionScene
         // The points that the cameras look for.
         global::Build.Obj("PivotHead", heli).transform.localPosition = new Vector3(0, 1.5f, 1.5f);
         global::Build.Obj("CG", heli);
+        // The collision boxes that the menu icon generator frames.
+        global::Build.Obj("Colisor", heli).AddComponent<BoxCollider>().size = new Vector3(4, 3, 12);
         global::Build.Obj("Exhausts", heli).transform.localPosition = new Vector3(0.8f, 1f, -2f);
 
         // Rotors: the main one spins with RotorManager, each blade set fades between its slow and fast meshes.
@@ -398,6 +465,10 @@ public static class MissionScene
         GameObject tailRotor = global::Build.Obj("TailRotor", heli);
         tailRotor.transform.localPosition = new Vector3(0.5f, 2, -7);
         Blades(tailRotor);
+        RotorScript2 blur = global::Build.Add<RotorScript2>("RotorScript2", tailRotor);
+        blur.fast = global::Build.Mesh("fast", blur.gameObject, true, 2);
+        // The army helicopter's second tail rotor (the menu copy spins both with RotateGameObject).
+        if (category == AircraftCategory.Army) global::Build.Mesh("BackRotor", tailRotor);
 
         // Engine sound: TGEnginesManager plays the idle/stage1/stage2/far sources of its engine. It stays disabled:
         // the menu copy loses its ChopperController (HelicopterMenuGenerator.ProcessHelicopter), which its FixedUpdate reads.
@@ -419,6 +490,9 @@ public static class MissionScene
         }
         lights.transform.Find("BEACON_BOTTOM").localPosition = new Vector3(0, -0.5f, 0);
         lights.transform.Find("BEACON_RUDDER").localPosition = new Vector3(0, 2.5f, -7.5f);
+        // The strobe's flare takes its brightness from the lights' distance to the camera.
+        lights.AddComponent<CorrectLens>();
+        lights.transform.Find("WHITE_STROBE").gameObject.AddComponent<LensFlare>().gameObject.AddComponent<CorrectLensOnAircraft>();
 
         // The cockpit stick, moved by the player's roll, pitch and yaw.
         global::Build.Add<JoystickManche>("JoystickManche", heli);

@@ -55,8 +55,13 @@ public static class Commands
                 case "click": EngineHost.ClickGUI(line.Substring(5).Trim()); EngineHost.Step(); break;
                 case "touch": Contact(w[1], w[2], true, w.Length > 3 ? Number(w[3]) : 1f); break;
                 case "leave": Contact(w[1], w[2], false, 0f); break;
+                case "mouse": if (w[1] != "up") EngineHost.MousePosition = new Vector3(Number(w[1]), Number(w[2]), 0f); EngineHost.SetMouseButton(0, w[1] != "up"); break;
+                case "fingers": EngineHost.SetTouches(Enumerable.Range(0, (w.Length - 1) / 4).Select(i => new Touch { fingerId = i, phase = TouchPhase.Moved,
+                    position = new Vector2(Number(w[1 + 4 * i]), Number(w[2 + 4 * i])), deltaPosition = new Vector2(Number(w[3 + 4 * i]), Number(w[4 + 4 * i])) }).ToArray()); break;
+                case "tilt": EngineHost.Acceleration = new Vector3(Number(w[1]), Number(w[2]), Number(w[3])); break;
                 case "wait": EngineHost.Run(Number(w[1])); break;
                 case "show": Show(w[1]); break;
+                case "where": Where(w[1]); break;
                 case "prefs": Console.WriteLine(w[1] + " = " + (PlayerPrefs.HasKey(w[1]) ? System.Convert.ToString(PlayerPrefs.Get(w[1]), CultureInfo.InvariantCulture) : "(none)")); break;
                 default: Console.WriteLine("unknown command: " + w[0]); break;
             }
@@ -168,6 +173,29 @@ public static class Commands
         if (slider != null) s += ", value " + slider.value.ToString(CultureInfo.InvariantCulture);
         Toggle toggle = go.GetComponent<Toggle>();
         if (toggle != null) s += ", isOn " + toggle.isOn.ToString().ToLower();
+        RawImage raw = go.GetComponent<RawImage>();
+        if (raw != null) s += ", uvRect (" + F(raw.uvRect.x, "0.####") + ", " + F(raw.uvRect.y, "0.####") + ")";
+        Renderer renderer = go.GetComponent<Renderer>();
+        if (renderer != null) s += ", renderer " + (renderer.enabled ? "on" : "off");
+        Light light = go.GetComponent<Light>();
+        if (light != null) s += ", light " + (light.enabled ? "on" : "off");
+        Camera cam = go.GetComponent<Camera>();
+        if (cam != null) s += ", fieldOfView " + F(cam.fieldOfView) + ", farClipPlane " + F(cam.farClipPlane);
         Console.WriteLine(s);
+    }
+
+    // Rounded, without a minus on zero.
+    static string F(float f, string format = "0.#") { return ((float)Math.Round(f, format.Length - 2) + 0f).ToString(format, CultureInfo.InvariantCulture); }
+    static string V(Vector3 p, string format = "0.#") { return "(" + F(p.x, format) + ", " + F(p.y, format) + ", " + F(p.z, format) + ")"; }
+
+    // Where the object is: its parent, world position, euler angles and scale.
+    static void Where(string objectName)
+    {
+        GameObject go = Named(objectName, true).FirstOrDefault();
+        if (go == null) { Console.WriteLine("no object " + objectName); return; }
+        Transform t = go.transform;
+        Vector3 r = t.eulerAngles;
+        Console.WriteLine(objectName + ": parent " + (t.parent != null ? t.parent.name : "none") + ", position " + V(t.position)
+            + ", rotation " + V(new Vector3(r.x % 359.95f, r.y % 359.95f, r.z % 359.95f)) + ", scale " + V(t.localScale, "0.###"));
     }
 }

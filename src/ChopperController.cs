@@ -131,9 +131,10 @@ public class ChopperController : MonoBehaviour
             body.angularVelocity = Vector3.zero;
             transform.rotation = Quaternion.Euler(0f, transform.eulerAngles.y, 0f);
             altitudeSpeed = 0f;
-            // Set down on the goal helipad while the mission points there: the mission is done.
+            // Set down (not crashed) on the goal helipad while the mission points there: the mission is done.
             MissionController mission = FindObjectOfType<MissionController>();
-            if (MissionController.Ingame && collision.gameObject == mission.Helipads[mission.helipadIdFinal] && mission.finalpointDist == collision.transform.position)
+            if (MissionController.Ingame && collision.gameObject == mission.Helipads[mission.helipadIdFinal] && mission.finalpointDist == collision.transform.position
+                && collision.relativeVelocity.magnitude <= GetComponent<ChopperHealth>().crashSpeed)
             {
                 mission.CompleteMission();
             }
@@ -158,8 +159,9 @@ public class ChopperController : MonoBehaviour
                 offAudio.loop = false;
                 offAudio.Play();
             }
+            // A sound manager left disabled never started: it has no sound to turn off.
             TGEnginesManager sounds = GetComponent<TGEnginesManager>();
-            if (sounds != null)
+            if (sounds != null && sounds.enabled)
             {
                 sounds.turnEngineOff();
             }

@@ -27,6 +27,7 @@ public class CustomAircraftController : MonoBehaviour {
     void Start()
     {
         LoadAircraftListFromResources();
+        LoadTextfileInfoFromResources();
     }
 
     void StartCoroutineLoadTextfileInfoFromStreamingAssets()

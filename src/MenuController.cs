@@ -1026,9 +1026,9 @@ public class MenuController : MonoBehaviour
         }
         idMissionAux = idMissionAux + 1;
 
-        // The next mission is opened (1) only while the new index is below 19, and only when it is
-        // still locked (0), so a completed mission (2) is never set back to 1.
-        if (idMissionAux < 19 && PlayerPrefs.GetInt("" + heliname[0] + nametype[1] + "_" + missionStyleId[1].ToLower() + "_" + idMissionAux) == 0) {
+        // The next mission is opened (1) only while the new index is one of the 20 missions, and only
+        // when it is still locked (0), so a completed mission (2) is never set back to 1.
+        if (idMissionAux < 20 && PlayerPrefs.GetInt("" + heliname[0] + nametype[1] + "_" + missionStyleId[1].ToLower() + "_" + idMissionAux) == 0) {
 
             PlayerPrefs.SetInt("" + heliname[0] + nametype[1] + "_" + missionStyleId[1].ToLower() + "_" + idMissionAux, 1);
         }

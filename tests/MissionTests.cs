@@ -1,18 +1,200 @@
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
+// The mission jobs: every mode's start, objective stage, landing, failure and revive, driven through the host's commands.
 public class MissionTests
 {
-    [Fact]
-    public void Scratch()
+    static MissionController Mission { get { return Object.FindObjectOfType<MissionController>(); } }
+    const string StageClear = "MissionCanvas/Text: active, text \"Stage Clear! Land on the designated Helipad!\"";
+
+    // The menu with every product owned: a completed purchase of the whole game, played by the test.
+    static void MenuAllOwned()
     {
         Host.Menu();
         InAppManager.finished("com.studio.helicopter.packall");
-        string[] cmds = File.ReadAllLines("/tmp/m5/scratch.txt");
-        string o = Host.Run(cmds);
-        File.WriteAllText("/tmp/m5/scratch.out", o);
+        Game.Printed();
+    }
+
+    // Ends the mission in play, chooses the next in the menu and starts it (the mission text then waits to be closed).
+    static string Start(string heli, string style, int n)
+    {
+        if (MissionController.Ingame) Host.Run("call MissionController onButtonGameOver");
+        if (Mission.currentHelicopter.name != heli) Host.Run("call MenuController SelectHelicopter " + heli, "wait 0.5");
+        return Host.Run("call MenuController SelectMissionStyleMenu mission_" + style, "call MenuController SelectMissionsMenu mission_" + n,
+            "call MenuController Gamestart", "wait 0.1", "show MissionCanvas/Text");
+    }
+
+    // Runs the commands, then waits (up to that long) until the mission text shows the part.
+    static string Until(string part, float seconds, params string[] commands)
+    {
+        string shown = Host.Run(commands.Concat(new[] { "show MissionCanvas/Text" }).ToArray());
+        for (float t = 0; t < seconds && !shown.Contains(part); t += 0.5f) shown += Host.Run("wait 0.5", "show MissionCanvas/Text");
+        return shown;
+    }
+
+    // Closes the text and runs the commands; the stage ends with the goal helipad marked.
+    static void Stage(float seconds, params string[] commands)
+    {
+        Host.Run("call MissionController OnlyDisableMisionCanvas");
+        Assert.Contains(StageClear, Until(StageClear, seconds, commands));
+        MissionController m = Mission;
+        Assert.Same(m.Helipads[m.helipadIdFinal], m.setaPointToMission.helipad);
+        Assert.True(m.finalpointDist == m.Helipads[m.helipadIdFinal].transform.position);
+    }
+
+    // Takes off, comes down and touches the helipad at that speed.
+    static string Land(string heli, string pad, int speed = 1)
+    {
+        return Host.Run("call MissionController OnlyDisableMisionCanvas", "set Slider 1", "wait 3", "set Slider 0.3", "wait 3",
+            "touch " + heli + "(Clone) " + pad + " " + speed, "wait 0.1", "show MissionCanvas/Text");
+    }
+
+    [Fact]
+    public void EveryModeStartsAtThePointOfItsMissionFileWithTheHudAndTheMenusWeather()
+    {
+        MenuAllOwned();
+        Host.Run("call MenuController ChangeWeather true", "call MenuController ChangeTime");
+        // Helicopter, style, mission, the points its position indexes (none: the chase starts at the origin), the marker.
+        string[] missions = { "belli47 free 0 HardPoint GeoSign", "belli47 free 1 RescuePoint GeoSign", "belli47 free 2 Helipad0 helipadSign",
+            "belli47 free 3 RescuePoint GeoSign", "belli47 free 4 WaterPoint empty", "belli47 free 5 RescuePoint GeoSign", "belli47 free 6 none empty",
+            "belli47 free 7 WaterPoint LargeCubeSign", "belli47 free 8 RescuePoint empty", "belli47 free 9 WaterPoint empty",
+            "belli47 free 10 WaterPoint LargeCubeSign", "belli47 free 18 Helipad0 helipadSign", "belli47 free 19 RescuePoint SignComum",
+            "belli47 coastguard 0 WaterPoint Sign", "ah64 army 0 RescuePoint Sign", "ah64 army 2 none empty", "ah64 army 4 RescuePoint GeoSign" };
+        System.Collections.Generic.HashSet<MissionModes> modes = new System.Collections.Generic.HashSet<MissionModes>();
+        foreach (string[] w in missions.Select(s => s.Split(' ')))
+        {
+            Mission file = MenuController.loadMission(w[0], w[1], int.Parse(w[2]));
+            modes.Add(file.MissionModeEnum);
+            string shown = Start(w[0], w[1], int.Parse(w[2])) + Host.Run("show instruments", "show distanceSlider", "show setaFather", "show Rain(Clone)");
+            Assert.Contains("MissionCanvas/Text: active, text \"" + MissionController.GetMissionDescription(file.MissionModeEnum) + "\"", shown);
+            foreach (string part in new[] { "instruments: active", "distanceSlider: active", "setaFather: active", "Rain(Clone): active" }) Assert.Contains(part, shown);
+            Assert.Equal(0f, Time.timeScale);
+            Assert.Equal("skybox_3", RenderSettings.skybox.name);
+            Assert.Same(Mission.HelicopterInGame.transform, Object.FindObjectOfType<CameraFly>().transform.root);
+            Vector3 point = w[3] == "none" ? Vector3.zero : GameObject.Find(w[3] + file.missionPosition[0]).transform.position;
+            Vector3 marker = GameObject.Find(w[4] + "(Clone)").transform.position;
+            Assert.True(Vector2.Distance(new Vector2(point.x, point.z), new Vector2(marker.x, marker.z)) < 5f);
+            Host.Run("call MissionController OnlyDisableMisionCanvas");
+            Assert.Equal(1f, Time.timeScale);
+        }
+        Assert.Equal(17, modes.Count);
+    }
+
+    [Fact]
+    public void RingsHoversAndTheRopeEndTheObjectiveStage()
+    {
+        MenuAllOwned();
+        Start("belli47", "free", 0);
+        Stage(0, "touch belli47(Clone) hardcoreRing(Clone)");
+        Start("belli47", "free", 1);
+        Stage(7.5f, "touch belli47(Clone) parachuteRing(Clone)", "wait 5.5");
+        Assert.NotNull(GameObject.Find("parachute(Clone)"));
+        Start("belli47", "free", 7);
+        Stage(7.5f, "touch belli47(Clone) Barco(Clone)", "wait 5.5");
+        Start("belli47", "free", 6);
+        Stage(7.5f, "touch belli47(Clone) car(Clone)", "wait 5.5");
+        // The rope's hook takes the cargo (the container or the car), then the delivery point is hovered over.
+        Start("belli47", "free", 8);
+        string cargo = GameObject.Find("Container(Clone)") != null ? "Container" : "Car";
+        string taken = Host.Run("call MissionController OnlyDisableMisionCanvas", "touch ContainerCheck " + cargo + "(Clone)", "wait 0.1", "show MissionCanvas/Text", "show ContainerCheck/" + cargo.ToLower());
+        Assert.Contains("text \"Take the " + cargo.ToLower() + " to the location.\"", taken);
+        Assert.Contains("ContainerCheck/" + cargo.ToLower() + ": active", taken);
+        Stage(7.5f, "touch belli47(Clone) SignComum(Clone)", "wait 5.5");
+    }
+
+    [Fact]
+    public void MissilesDestroyTheBaseAndTheBalloon()
+    {
+        MenuAllOwned();
+        Start("ah64", "army", 0);
+        // The base burns 30 blasts of up to 0.25 s, the balloon 10 of up to 1 s, then each falls for 10 s.
+        Stage(19, "call btnMissil onclick", "touch Missil(Clone) Build(Clone)");
+        Start("ah64", "army", 4);
+        Stage(21, "call btnMissil onclick", "touch Missil(Clone) Baloon(Clone)");
+    }
+
+    [Fact]
+    public void WaterPutsOutTheFireAndTheBurningBlimp()
+    {
+        MenuAllOwned();
+        Start("belli47", "free", 3);
+        string shown = Host.Run("call MissionController OnlyDisableMisionCanvas", "call HudCanvas(Clone) WaterPipe", "touch pipeCheckGetWater Ocean", "wait 1.2",
+            "leave pipeCheckGetWater Ocean", "touch HudCanvas(Clone) FireArea", "show BtnEject");
+        Assert.Contains("BtnEject: active", shown);
+        // Each drop on the fire spends one unit of water and fills the fire bar by one; an empty tank drops nothing.
+        for (int i = 0; i < 7; i++) shown = Host.Run("call HudCanvas(Clone) ejectWater", "touch particleWater(Clone) Fire(Clone)", "show SliderFireToComplete");
+        Assert.Contains("no active object particleWater(Clone)", shown);
+        Assert.Contains("SliderFireToComplete: active, value 6", shown);
+        Assert.InRange(Mission.ammo, -1f, -0.8f);
+        string[] refill = { "touch pipeCheckGetWater Ocean", "wait 1.2", "leave pipeCheckGetWater Ocean" };
+        string[] drops = Enumerable.Repeat(new[] { "call HudCanvas(Clone) ejectWater", "touch particleWater(Clone) Fire(Clone)" }, 5).SelectMany(c => c).ToArray();
+        Host.Run(refill);
+        // The fifth drop comes after the bar is full: the fire is put out once.
+        Stage(0, drops);
+        Assert.Single(EngineHost.Objects, g => g.name == "helipadSign(Clone)");
+
+        // The blimp bursts in 10 blasts of up to 1 s, then falls burning for 3 s.
+        Start("belli47", "free", 5);
+        Host.Run("call MissionController OnlyDisableMisionCanvas");
+        Assert.Contains("the blimp is damaged!", Until("damaged", 14, "touch belli47(Clone) dirigivel(Clone)", "wait 6"));
+        Host.Run("call MissionController OnlyDisableMisionCanvas");
+        Stage(0, refill.Concat(drops).Concat(refill).Concat(drops).Select(c => c.Replace("Fire(Clone)", "dirigivel2")).ToArray());
+    }
+
+    [Fact]
+    public void LandingOnTheGoalHelipadAfterTheStageCompletesTheMissionAndOpensTheNext()
+    {
+        Host.Menu();
+        Start("belli47", "free", 0);
+        // Mission 0 goes to Helipad05: before the stage and elsewhere, a landing is only a landing.
+        Assert.Contains("text \"Fly through the RISKY point.\"", Land("belli47", "Helipad05"));
+        Host.Run("touch belli47(Clone) hardcoreRing(Clone)", "call MissionController OnlyDisableMisionCanvas");
+        Assert.Contains(StageClear.Replace(": active", ": inactive"), Land("belli47", "Helipad03"));
+        Assert.Contains("text \"Congratulations, mission completed.\"", Land("belli47", "Helipad05"));
+        Assert.Equal(2, PlayerPrefs.GetInt("belli47_free_0"));
+        Assert.Equal(1, PlayerPrefs.GetInt("belli47_free_1"));
+        Assert.Contains("MenuController: inactive", Host.Run("wait 4.5", "show MenuController"));
+        string menu = Host.Run("wait 1.5", "show MenuController", "show mission_1");
+        Assert.Contains("MenuController: active", menu);
+        Assert.Contains("mission_1: active, sprite none, isOn true", menu);
+
+        // The goal of the V.I.P. (mission 18) is its helipad from the start; its landing opens the last mission.
+        PlayerPrefs.SetInt("belli47_free_18", 1);
+        Start("belli47", "free", 18);
+        Assert.Contains("text \"Congratulations, mission completed.\"", Land("belli47", "Helipad00"));
+        Assert.Equal(1, PlayerPrefs.GetInt("belli47_free_19"));
+    }
+
+    [Fact]
+    public void ACrashFailsTheMissionAndTheReviveCanBeTakenAgainOrTheGameEnds()
+    {
+        Host.Menu();
+        Start("belli47", "free", 0);
+        Host.Run("call MissionController OnlyDisableMisionCanvas", "set Slider 1", "wait 5.5");
+        MissionController m = Mission;
+        Vector3 saved = m.lastPos;
+        string crash = Host.Run("touch belli47(Clone) Helipad02 20", "show setaFather", "show belli47(Clone)/Model", "wait 3", "show HudCanvas(Clone)", "show revivePanel", "wait 1", "show revivePanel");
+        Assert.True(m.isFailed);
+        Assert.NotNull(GameObject.Find("MainCamera").GetComponent<CameraShake>());
+        foreach (string part in new[] { "setaFather: inactive", "Model: inactive", "HudCanvas(Clone): inactive", "revivePanel: inactive", "revivePanel: active" }) Assert.Contains(part, crash);
+
+        string revived = Host.Run("call MissionController onButtonWatchVideo", "show revivePanel", "show HudCanvas(Clone)", "show belli47(Clone)/Model");
+        Assert.Contains("REVIVE MODE", revived);
+        foreach (string part in new[] { "revivePanel: inactive", "HudCanvas(Clone): active", "Model: active" }) Assert.Contains(part, revived);
+        Transform heli = m.HelicopterInGame.transform;
+        Assert.True(Vector3.Distance(heli.position, saved) < 0.1f);
+        Assert.True(heli.rotation == Quaternion.identity);
+        Host.Run("wait 1");
+        Assert.True(heli.position.y > saved.y + 1f);
+
+        // A hard contact with the goal helipad is a crash, not a landing; the revive is offered again.
+        Host.Run("touch belli47(Clone) hardcoreRing(Clone)", "call MissionController OnlyDisableMisionCanvas");
+        string again = Land("belli47", "Helipad05", 20) + Host.Run("wait 4.1", "show revivePanel");
+        Assert.DoesNotContain("Congratulations", again);
+        Assert.Contains("revivePanel: active", again);
+        string menu = Host.Run("call MissionController onButtonGameOver", "show MenuController", "show refuel", "show mission_0");
+        Assert.False(m.isFailed);
+        foreach (string part in new[] { "MenuController: active", "refuel: active, sprite fuelImg_9", "mission_0: active, sprite none, isOn true" }) Assert.Contains(part, menu);
     }
 }

@@ -10,7 +10,10 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity, angularVelocity, centerOfMass;
+        public Vector3 angularVelocity, centerOfMass;
+        // A kinematic body is moved by its transform: it reads no velocity.
+        public Vector3 velocity { get { return isKinematic ? Vector3.zero : linearVelocity; } set { linearVelocity = value; } }
+        Vector3 linearVelocity;
         public float mass = 1f, drag, angularDrag = 0.05f, maxAngularVelocity = 7f;
         public bool useGravity = true, isKinematic, freezeRotation, detectCollisions = true;
         public RigidbodyInterpolation interpolation;

@@ -160,8 +160,9 @@ namespace UnityEngine
         // Nothing is rendered, so the active render texture (or the screen) reads as opaque black.
         public void ReadPixels(Rect source, int destX, int destY)
         {
-            for (int y = 0; y < (int)source.height; y++)
-                for (int x = 0; x < (int)source.width; x++) SetPixel(destX + x, destY + y, Color.black);
+            int x0 = Math.Max(destX, 0), x1 = Math.Min(destX + (int)source.width, width);
+            for (int y = Math.Max(destY, 0); y < Math.Min(destY + (int)source.height, height) && x1 > x0; y++)
+                Array.Fill(pixels, Color.black, y * width + x0, x1 - x0);
         }
 
         public byte[] EncodeToPNG()
