@@ -470,13 +470,19 @@ public static class MissionScene
         // The army helicopter's second tail rotor (the menu copy spins both with RotateGameObject).
         if (category == AircraftCategory.Army) global::Build.Mesh("BackRotor", tailRotor);
 
-        // Engine sound: TGEnginesManager plays the idle/stage1/stage2/far sources of its engine. It stays disabled:
-        // the menu copy loses its ChopperController (HelicopterMenuGenerator.ProcessHelicopter), which its FixedUpdate reads.
+        // Engine sound: TGEnginesManager plays the idle/stage1/stage2/far sources of its engine. It starts disabled
+        // (ChopperController.SoundsInit switches it on): the menu copy loses its ChopperController, which its FixedUpdate reads.
         global::Build.Obj("pointer", heli);
         GameObject engine = global::Build.Obj("TGEngine", heli);
         foreach (string stage in new[] { "idle", "stage1", "stage2", "far" }) global::Build.Obj(stage, engine).AddComponent<AudioSource>().loop = true;
         TGEnginesManager sounds = heli.AddComponent<TGEnginesManager>();
-        sounds.engines = new[] { engine.AddComponent<TGEngine>() };
+        TGEngine sample = engine.AddComponent<TGEngine>();
+        sample.power = sample.inertia = sample.IdleMax = sample.S1Max = sample.S2Max = 1f;
+        sample.IdleRpmSample = sample.S1RpmSample = sample.S2RpmSample = 100;
+        sample.PitchFactor = 0.5f;
+        sample.IdleOut = sample.S1In = 20f; sample.IdleOutEnd = sample.S1InEnd = 50f;
+        sample.S1Out = sample.S2In = 60f; sample.S1OutEnd = sample.S2InEnd = 90f; sample.S2Out = 100f; sample.S2OutEnd = 120f;
+        sounds.engines = new[] { sample };
         sounds.mainCamera = mainCamera;
         sounds.enabled = false;
 

@@ -181,6 +181,8 @@ public static class Commands
         if (light != null) s += ", light " + (light.enabled ? "on" : "off");
         Camera cam = go.GetComponent<Camera>();
         if (cam != null) s += ", fieldOfView " + F(cam.fieldOfView) + ", farClipPlane " + F(cam.farClipPlane);
+        AudioSource sound = go.GetComponent<AudioSource>();
+        if (sound != null) s += ", sound " + (sound.isPlaying ? "playing" : "stopped") + " volume " + F(sound.volume, "0.##") + " pitch " + F(sound.pitch, "0.##");
         Console.WriteLine(s);
     }
 

@@ -183,9 +183,11 @@ public class ChopperController : MonoBehaviour
 
     public void SoundsInit()
     {
+        // The sound manager starts switched off on the helicopter: only the flying one runs it.
         TGEnginesManager sounds = GetComponent<TGEnginesManager>();
         if (sounds != null)
         {
+            sounds.enabled = true;
             sounds.turnEngineOn();
         }
     }

@@ -9,11 +9,12 @@ public class FlightTests
 {
     const string Heli = "belli47(Clone)";
 
-    // From the menu into the free mission n (all opened), its text closed.
+    // From the menu into the free mission n (opened, as playing the ones before it does), its text closed.
     static string Mission(int n = 0, bool menu = true)
     {
         if (menu) Host.Menu();
-        return Host.Run("call MenuController SetAllMissionsUnlocked", "call MenuController SelectMissionsMenu mission_" + n, "call MenuController Gamestart",
+        PlayerPrefs.SetInt("belli47_free_" + n, 1);
+        return Host.Run("call MenuController SelectMissionsMenu mission_" + n, "call MenuController Gamestart",
             "wait 0.1", "call MissionController OnlyDisableMisionCanvas");
     }
 

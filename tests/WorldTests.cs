@@ -123,6 +123,21 @@ public class WorldTests
     }
 
     [Fact]
+    public void EngineSoundsStartWithTheEngineAndFollowTheThrottle()
+    {
+        Host.Menu();
+        Host.Run("call MenuController Gamestart", "wait 0.1", "call MissionController OnlyDisableMisionCanvas", "wait 0.5");
+        Host.Run("call HUDEngine starterPressed 0", "call HUDEngine starterPressed 0", "call HUDEngine enginePressed 0", "wait 4",
+            "call HUDEngine enginePressed -1", "set Slider 0.2", "wait 2");
+        AudioSource idle = One("belli47(Clone)").transform.Find("TGEngine/idle").GetComponent<AudioSource>();
+        AudioSource stage2 = One("belli47(Clone)").transform.Find("TGEngine/stage2").GetComponent<AudioSource>();
+        Assert.True(idle.isPlaying && stage2.isPlaying);
+        float idleVolume = idle.volume, pitch = stage2.pitch;
+        Host.Run("set Slider 0.9", "wait 3");
+        Assert.True(idle.volume < idleVolume && stage2.pitch > pitch);
+    }
+
+    [Fact]
     public void EditorToolsWriteMissionsIconsAndScreenshotsIntoTheWorkingFolder()
     {
         string cwd = Directory.GetCurrentDirectory(), dir = Path.Combine(Path.GetTempPath(), "worldtests-" + Guid.NewGuid().ToString("N"));
