@@ -361,6 +361,11 @@ public static class MissionScene
         cow.AddComponent<Vacarotatearound>();
         storm.AddComponent<CheckBuyTvNewsPack>().vacaPrefab = global::Build.Prefab(cow, "vaca");
         mission.BuysInGame = new[] { storm };
+        // The zones that offer the other packs in flight (their Start only looks up MissionController).
+        Zone<CheckBuyPack>(new Vector3(-1500, 100, -1800));
+        Zone<BuyPackRescue>(new Vector3(900, 100, -2000));
+        Zone<CheckBuyArmyPack>(new Vector3(600, 200, 1600));
+        Zone<CheckBuyTransportPack>(new Vector3(-1200, 100, -600));
 
         // A ship on its own route (it holds still while the helicopter is landed).
         PathMoveController route = global::Build.Add<PathMoveController>("ShipPath");
@@ -394,6 +399,12 @@ public static class MissionScene
         paint.mainCar = global::Build.Mesh("car", paint.gameObject).gameObject;
         paint.materials = Materials("carPaint", 3);
         global::Build.Mesh("PointPulse").gameObject.AddComponent<PointPulse>();
+    }
+
+    // A pack offer zone: a trigger box named after its script.
+    static void Zone<T>(Vector3 position) where T : Component
+    {
+        Trigger(Point(typeof(T).Name, null, position)).AddComponent<T>();
     }
 
     // ---- the camera rig prefab: MissionController parents a copy to the helicopter at GameStart ----

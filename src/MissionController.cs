@@ -1118,6 +1118,7 @@ public class MissionController : MonoBehaviour
 	}
     public void BuyArmyPack()
     {
+		auxBuyMission = "army";
         CheckMissionPrice ();
         buyMissionsBtn.gameObject.GetComponent<UnityEngine.UI.Image>().sprite = buyMissionsImg[0];
         PromotionCanvas.gameObject.SetActive (true);
@@ -1139,8 +1140,7 @@ public class MissionController : MonoBehaviour
     }
     /// <summary>
     /// Shows the price only when the product for auxBuyMission has not been bought, judged by a
-    /// stored int of 0 under its id. BuyArmyPack does not set auxBuyMission, so it uses whichever
-    /// pack was chosen last.
+    /// stored int of 0 under its id.
     /// </summary>
     public void CheckMissionPrice()
     {

@@ -197,4 +197,81 @@ public class MissionTests
         Assert.False(m.isFailed);
         foreach (string part in new[] { "MenuController: active", "refuel: active, sprite fuelImg_9", "mission_0: active, sprite none, isOn true" }) Assert.Contains(part, menu);
     }
+
+    [Fact]
+    public void ThePauseMenuStopsTheGameZoomsTheMapSwitchesTheControlsAndLeavesOrResumes()
+    {
+        Host.Menu();
+        Host.Run("call MenuController Gamestart", "wait 0.1", "call MissionController OnlyDisableMisionCanvas", "set Slider 1", "wait 4", "call HudCanvas(Clone) PauseEnable");
+        Transform heli = Mission.HelicopterInGame.transform;
+        Vector3 at = heli.position;
+        Host.Run("wait 1");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(heli.position == at);
+
+        // Two zoom steps: the second press on a side does nothing, and the button of the end reached is dimmed.
+        pausescript pause = Object.FindObjectOfType<pausescript>();
+        Vector2 size = pause.map.sizeDelta;
+        Host.Run("call PauseMenu PlusMap", "call PauseMenu PlusMap");
+        Assert.True(pause.map.sizeDelta == size * 1.8f && pause.plusbtn.color.a == 0.5f && pause.minusbtn.color.a == 1f);
+        Host.Run("call PauseMenu MinusMap", "call PauseMenu MinusMap");
+        Assert.True(pause.map.sizeDelta == size && pause.plusbtn.color.a == 1f && pause.minusbtn.color.a == 0.5f);
+
+        // The controls panel applies the saved choice (tilt at first); the joystick hands the stick to the helicopter.
+        string controls = Host.Run("call PauseMenu ControlsActivatePanel", "show controlChangePanel", "show Manche", "call PauseMenu JoystickEnabled", "show Manche", "prefs Control");
+        foreach (string part in new[] { "controlChangePanel: active", "Manche: inactive", "Manche: active", "Control = 1" }) Assert.Contains(part, controls);
+        Assert.Same(Object.FindObjectOfType<Joystick>(), heli.GetComponent<ChopperController>().joystick);
+        Assert.Contains("Manche: inactive", Host.Run("call PauseMenu AcceleromterEnabled", "show Manche"));
+        Assert.False(Mission.joystickenabled);
+
+        // Back to the menu asks first: no stays paused, resume goes on flying.
+        string leave = Host.Run("call PauseMenu BackToMenu", "show leavepanel", "show controlChangePanel", "call PauseMenu Notomenu", "show leavepanel", "call PauseMenu ResumeGame", "show PauseMenu", "wait 1");
+        foreach (string part in new[] { "leavepanel: active", "controlChangePanel: inactive", "leavepanel: inactive", "PauseMenu: inactive" }) Assert.Contains(part, leave);
+        Assert.True(heli.position.y > at.y + 0.5f);
+        string menu = Host.Run("call HudCanvas(Clone) PauseEnable", "call PauseMenu BackToMenu", "call PauseMenu Yestomenu", "wait 0.1", "show MenuController");
+        Assert.Contains("MenuController: active", menu);
+        Assert.False(MissionController.Ingame);
+    }
+
+    [Fact]
+    public void TheBackKeyClosesTheTextThenPausesThenClosesEachPanelThenResumes()
+    {
+        Host.Menu();
+        Host.Run("call MenuController Gamestart", "wait 0.1");
+        string[] back = { "key Escape", "show MissionCanvas", "show PauseMenu", "show leavepanel", "show controlChangePanel" };
+        string shown = Host.Run(back);
+        Assert.Contains("MissionCanvas: inactive", shown);
+        Assert.Contains("PauseMenu: inactive", shown);
+        Assert.Contains("PauseMenu: active", Host.Run(back));
+        Assert.Equal(0f, Time.timeScale);
+        shown = Host.Run(new[] { "call PauseMenu BackToMenu" }.Concat(back).ToArray());
+        Assert.Contains("leavepanel: inactive", shown);
+        Assert.Contains("PauseMenu: active", shown);
+        shown = Host.Run(new[] { "call PauseMenu ControlsActivatePanel" }.Concat(back).ToArray());
+        Assert.Contains("controlChangePanel: inactive", shown);
+        Assert.False(Object.FindObjectOfType<pausescript>().controlEnabled);
+        Assert.Contains("PauseMenu: inactive", Host.Run(back));
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void PackZonesOfferTheirPackInFlightAndBuyingIsAnsweredUnpaid()
+    {
+        Host.Menu();
+        Host.Run("call MenuController Gamestart", "wait 0.1", "call MissionController OnlyDisableMisionCanvas");
+        // Nothing in the game activates the storm (MissionController.BuysInGame is never read): the test does, in flight.
+        EngineHost.Objects.First(g => g.name == "CheckBuyTvNewsPack").SetActive(true);
+        Host.Run("wait 0.1");
+        // Zone, the pack it offers, its picture; the army zone first, before any other pack has been offered.
+        foreach (string[] z in new[] { "CheckBuyArmyPack army 0", "CheckBuyPack coastguard 1", "BuyPackRescue coastguard 1",
+            "CheckBuyTransportPack transport 2", "CheckBuyTvNewsPack tvnews 3" }.Select(s => s.Split(' ')))
+        {
+            Mission.txtPriceMission.text = "";
+            string shown = Host.Run("touch belli47(Clone) " + z[0], "show PromotionCanvas", "show buyMissionsBtn", "show txtPriceMission", "call MissionController BuyMissionInGame");
+            foreach (string part in new[] { "PromotionCanvas: active", "sprite buyMissionsImg_" + z[2], "text \"$0.99\"", "purchase of com.studio.helicopter." + z[1] + " failed" })
+                Assert.Contains(part, shown);
+            Assert.Contains("PromotionCanvas: inactive", Host.Run("leave belli47(Clone) " + z[0], "show PromotionCanvas"));
+            Assert.Equal(0, PlayerPrefs.GetInt("com.studio.helicopter." + z[1]));
+        }
+    }
 }
