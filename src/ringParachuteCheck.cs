@@ -25,6 +25,12 @@ public class ringParachuteCheck : MonoBehaviour {
 		} 
 	}
 
+	void OnTriggerExit(Collider other) {
+		if (other.gameObject.tag == "Helicopter") {
+			entrou = false;
+		}
+	}
+
 	/// <summary>
 	/// Each step adds 0.1 and waits 0.1 s, so about 6 s inside the ring completes it. Leaving ends
 	/// the chain after the current step. The count is kept, so re-entering continues from where it

@@ -88,7 +88,10 @@ public class MissionTests
         Start("belli47", "free", 0);
         Stage(0, "touch belli47(Clone) hardcoreRing(Clone)");
         Start("belli47", "free", 1);
-        Stage(7.5f, "touch belli47(Clone) parachuteRing(Clone)", "wait 5.5");
+        // Leaving the parachute ring stops its count; coming back goes on from where it stopped.
+        Assert.DoesNotContain(StageClear, Host.Run("call MissionController OnlyDisableMisionCanvas", "touch belli47(Clone) parachuteRing(Clone)", "wait 1",
+            "leave belli47(Clone) parachuteRing(Clone)", "wait 7", "show MissionCanvas/Text"));
+        Stage(6.5f, "touch belli47(Clone) parachuteRing(Clone)", "wait 4.5");
         Assert.NotNull(GameObject.Find("parachute(Clone)"));
         Start("belli47", "free", 7);
         Stage(7.5f, "touch belli47(Clone) Barco(Clone)", "wait 5.5");
