@@ -57,7 +57,6 @@ namespace Heyzap
 
         public static void SetDisplayListener(AdDisplayListener listener) { format.listener = listener == null ? null : new System.Action<string, string>(listener); }
         public static void Fetch() { format.Fetch(); }
-        public static bool IsAvailable() { return format.available; }
         public static void Show() { format.Show(); }
     }
 
@@ -68,7 +67,6 @@ namespace Heyzap
 
         public static void SetDisplayListener(AdDisplayListener listener) { format.listener = listener == null ? null : new System.Action<string, string>(listener); }
         public static void Fetch() { format.Fetch(); }
-        public static bool IsAvailable() { return format.available; }
         public static void Show() { format.Show(); }
     }
 
@@ -79,7 +77,6 @@ namespace Heyzap
 
         public static void SetDisplayListener(AdDisplayListener listener) { format.listener = listener == null ? null : new System.Action<string, string>(listener); }
         public static void Fetch() { format.Fetch(); }
-        public static bool IsAvailable() { return format.available; }
         public static void Show() { format.Show(); }
     }
 

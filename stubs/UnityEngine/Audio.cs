@@ -15,8 +15,6 @@ namespace UnityEngine
         public void Play() { playing = true; }
         public void Stop() { playing = false; }
         public void Pause() { playing = false; }
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 
     public class AudioListener : Behaviour

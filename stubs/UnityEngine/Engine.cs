@@ -389,7 +389,6 @@ namespace UnityEngine
             for (int i = 0; i < frames && !Application.quitRequested; i++) Engine.Step();
         }
         public static void SetAxis(string name, float value) { Input.axes[name] = value; }
-        public static void SetKey(string name, bool held) { if (held) Input.held.Add(Input.NameOf(name)); else Input.held.Remove(Input.NameOf(name)); }
         public static void PressKey(KeyCode key) { Input.down.Add(Input.NameOf(key.ToString())); }
         public static Vector3 MousePosition { get { return Input.mousePosition; } set { Input.mousePosition = value; } }
         public static void SetMouseButton(int button, bool held)

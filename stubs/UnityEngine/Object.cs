@@ -15,8 +15,6 @@ namespace UnityEngine
         string objectName = "";
 
         public virtual string name { get { return objectName; } set { objectName = value; } }
-        public HideFlags hideFlags;
-        public int GetInstanceID() { return instanceId; }
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
         public static implicit operator bool(Object o) { return !IsNull(o); }
@@ -72,9 +70,7 @@ namespace UnityEngine
         public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
     }
 
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
     public sealed class GameObject : Object
     {
@@ -161,10 +157,6 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb && !mb.destroyed) received |= Engine.Send(mb, method, value);
             if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + method + " has no receiver!");
         }
-        public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.DontRequireReceiver)
-        {
-            foreach (GameObject go in GetComponentsInChildren<Transform>().Select(t => t.gameObject)) go.SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
-        }
 
         public static GameObject Find(string name)
         {
@@ -183,13 +175,6 @@ namespace UnityEngine
         public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
         public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
         public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.Live().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
-        public static GameObject CreatePrimitive(PrimitiveType type)
-        {
-            GameObject go = new GameObject(type.ToString());
-            go.AddComponent<MeshRenderer>();
-            if (type == PrimitiveType.Sphere) go.AddComponent<SphereCollider>(); else go.AddComponent<BoxCollider>();
-            return go;
-        }
     }
 
     public class Component : Object
@@ -218,7 +203,6 @@ namespace UnityEngine
         public void SendMessage(string method, object value) { owner.SendMessage(method, value); }
         public void SendMessage(string method, object value, SendMessageOptions options) { owner.SendMessage(method, value, options); }
         public void SendMessage(string method, SendMessageOptions options) { owner.SendMessage(method, options); }
-        public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.DontRequireReceiver) { owner.BroadcastMessage(method, value, options); }
     }
 
     public class Behaviour : Component
@@ -244,7 +228,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started;
-        public bool useGUILayout = true;
 
         public static void print(object message) { Debug.Log(message); }
 
@@ -265,6 +248,5 @@ namespace UnityEngine
         public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => c.routine == routine); }
         public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, c => c == routine); }
         public void StopCoroutine(string method) { Engine.StopCoroutines(this, c => c.routine.GetType().Name.Contains("<" + method + ">")); }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this, c => true); }
     }
 }

@@ -5,8 +5,6 @@ using System.Linq;
 namespace UnityEngine
 {
     public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-    public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
-    public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic }
 
     public class Rigidbody : Component
     {
@@ -16,8 +14,6 @@ namespace UnityEngine
         Vector3 linearVelocity;
         public float mass = 1f, drag, angularDrag = 0.05f, maxAngularVelocity = 7f;
         public bool useGravity = true, isKinematic, freezeRotation, detectCollisions = true;
-        public RigidbodyInterpolation interpolation;
-        public CollisionDetectionMode collisionDetectionMode;
         Vector3 force, torque;
 
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
@@ -41,15 +37,6 @@ namespace UnityEngine
         public void AddTorque(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddTorque(new Vector3(x, y, z), mode); }
         public void AddRelativeTorque(Vector3 t, ForceMode mode = ForceMode.Force) { AddTorque(transform.TransformDirection(t), mode); }
         public void AddRelativeTorque(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddRelativeTorque(new Vector3(x, y, z), mode); }
-        public void AddForceAtPosition(Vector3 f, Vector3 p, ForceMode mode = ForceMode.Force)
-        {
-            AddForce(f, mode);
-            AddTorque(Vector3.Cross(p - transform.position, f), mode);
-        }
-        public void MovePosition(Vector3 p) { transform.position = p; }
-        public void MoveRotation(Quaternion r) { transform.rotation = r; }
-        public void Sleep() { velocity = angularVelocity = Vector3.zero; }
-        public void WakeUp() { }
 
         internal void Step(float dt)
         {
@@ -73,8 +60,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true, isTrigger;
-        public PhysicMaterial material, sharedMaterial;
-        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
         public virtual Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
     }
     public class BoxCollider : Collider
@@ -83,9 +68,6 @@ namespace UnityEngine
         public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), Vector3.Scale(transform.lossyScale, size)); } }
     }
     public class SphereCollider : Collider { public Vector3 center; public float radius = 0.5f; }
-    public class CapsuleCollider : Collider { public Vector3 center; public float radius = 0.5f, height = 2f; public int direction = 1; }
-    public class MeshCollider : Collider { public bool convex; }
-    public class PhysicMaterial : Object { }
     public class CharacterJoint : Component { public Rigidbody connectedBody; }
 
     public class Collision
@@ -98,7 +80,6 @@ namespace UnityEngine
             gameObject = other; this.collider = collider; this.relativeVelocity = relativeVelocity;
         }
         public Transform transform { get { return gameObject.transform; } }
-        public Rigidbody rigidbody { get { return gameObject.GetComponent<Rigidbody>(); } }
     }
 
     public struct RaycastHit
@@ -108,13 +89,6 @@ namespace UnityEngine
         public Collider collider;
         public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
-    public struct Ray
-    {
-        public Vector3 origin, direction;
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-        public Vector3 GetPoint(float d) { return origin + direction * d; }
-    }
-
     public static class Physics
     {
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
@@ -123,8 +97,6 @@ namespace UnityEngine
             hit = new RaycastHit();
             return false;
         }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = -1) { return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance = float.PositiveInfinity, int layerMask = -1) { hit = new RaycastHit(); return false; }
         internal static void Simulate(float dt)
         {
             foreach (Rigidbody rb in Object.FindObjectsOfType<Rigidbody>()) rb.Step(dt);

@@ -142,14 +142,6 @@ namespace UnityEngine
             return v < 0 ? v + size : v;
         }
         public Color GetPixel(int x, int y) { return pixels[Wrap(y, height) * width + Wrap(x, width)]; }
-        public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = color; }
-        public Color GetPixelBilinear(float u, float v)
-        {
-            float x = u * width - 0.5f, y = v * height - 0.5f;
-            int x0 = (int)Math.Floor(x), y0 = (int)Math.Floor(y);
-            float fx = x - x0, fy = y - y0;
-            return Color.Lerp(Color.Lerp(GetPixel(x0, y0), GetPixel(x0 + 1, y0), fx), Color.Lerp(GetPixel(x0, y0 + 1), GetPixel(x0 + 1, y0 + 1), fx), fy);
-        }
         public Color[] GetPixels() { return (Color[])pixels.Clone(); }
         public Color[] GetPixels(int miplevel) { return GetPixels(); }
         public void SetPixels(Color[] colors) { Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length)); }

@@ -15,8 +15,6 @@ namespace UnityEngine
         public static int frameCount;
         internal static float levelLoadTime;
         public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
-        public static float unscaledTime { get { return realtimeSinceStartup; } }
-        public static float smoothDeltaTime { get { return deltaTime; } }
         internal static void Reset()
         {
             deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = levelLoadTime = 0f;
@@ -35,23 +33,17 @@ namespace UnityEngine
     {
         internal static bool quitRequested;
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return false; } }
         public static ThreadPriority backgroundLoadingPriority = ThreadPriority.Normal;
-        public static int targetFrameRate = -1;
         public static string streamingAssetsPath { get { return Path.Combine(Path.GetDirectoryName(Path.GetFullPath(EngineHost.ResourcesRoot)), "StreamingAssets"); } }
         public static string dataPath { get { return Path.GetDirectoryName(Path.GetFullPath(EngineHost.ResourcesRoot)); } }
-        public static string persistentDataPath { get { return dataPath; } }
         public static string loadedLevelName { get { return Engine.sceneName; } }
         public static void Quit() { quitRequested = true; Debug.Log("Application.Quit"); }
-        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
         public static AsyncOperation LoadLevelAsync(string name)
         {
             AsyncOperation op = new AsyncOperation();
             Engine.nextScene = name; Engine.nextOp = op;
             return op;
         }
-        public static void LoadLevel(string name) { Engine.LoadScene(name); }
     }
 
     public class UnityException : Exception { public UnityException(string message = null) : base(message) { } }
@@ -69,20 +61,18 @@ namespace UnityEngine
     {
         public bool isDone;
         public float progress;
-        public bool allowSceneActivation = true;
         public int priority;
     }
 
     // Reads a local file (a path or a file:// url) at once.
-    public class WWW : IDisposable
+    public class WWW
     {
-        public readonly string url, error;
+        public readonly string error;
         public readonly byte[] bytes;
         public bool isDone { get { return true; } }
         public float progress { get { return 1f; } }
         public WWW(string url)
         {
-            this.url = url;
             string path = url.StartsWith("file://") ? url.Substring(7) : url;
             try { bytes = File.ReadAllBytes(path); }
             catch (Exception e) { error = e.Message; }
@@ -90,7 +80,6 @@ namespace UnityEngine
         public string text { get { return bytes == null ? null : System.Text.Encoding.UTF8.GetString(bytes); } }
         public Texture2D texture { get { Texture2D t = new Texture2D(2, 2); LoadImageIntoTexture(t); return t; } }
         public void LoadImageIntoTexture(Texture2D texture) { if (bytes != null) texture.LoadImage(bytes); }
-        public void Dispose() { }
     }
 
     // A typed key store; the host keeps it in a file so progress survives a restart, tests keep it in memory.
@@ -108,24 +97,21 @@ namespace UnityEngine
                 string[] p = line.Split(new[] { '\t' }, 3);
                 if (p.Length < 3) continue;
                 string v = Uri.UnescapeDataString(p[2]);
-                values[Uri.UnescapeDataString(p[1])] = p[0] == "i" ? int.Parse(v) : p[0] == "f" ? (object)float.Parse(v, CultureInfo.InvariantCulture) : v;
+                values[Uri.UnescapeDataString(p[1])] = p[0] == "i" ? int.Parse(v) : (object)v;
             }
         }
         public static void Save()
         {
             if (file == null) return;
-            File.WriteAllLines(file, values.Select(kv => (kv.Value is int ? "i" : kv.Value is float ? "f" : "s") + "\t" +
+            File.WriteAllLines(file, values.Select(kv => (kv.Value is int ? "i" : "s") + "\t" +
                 Uri.EscapeDataString(kv.Key) + "\t" + Uri.EscapeDataString(Convert.ToString(kv.Value, CultureInfo.InvariantCulture))));
         }
         static void Set(string key, object value) { values[key] = value; }
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }
         public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0f) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); }
         public static void DeleteAll() { values.Clear(); Save(); }
         // What the host's `prefs` command prints.
         public static object Get(string key) { return values.TryGetValue(key, out object v) ? v : null; }
@@ -166,7 +152,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public static void UnloadUnusedAssets() { }
     }
 
     public static class Debug
@@ -174,12 +159,9 @@ namespace UnityEngine
         public static bool isDebugBuild { get { return true; } }
         public static void Log(object message) { Console.WriteLine(message); }
         public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Console.WriteLine(message); }
         public static void LogError(object message) { Console.WriteLine(message); }
         public static void LogError(object message, Object context) { LogError(message); }
         public static void LogException(Exception e) { Console.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace); }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c = default(Color), float duration = 0f) { }
-        public static void DrawRay(Vector3 a, Vector3 d, Color c = default(Color), float duration = 0f) { }
     }
 
     public enum KeyCode { None, Backspace, Tab, Return, Escape, Space, UpArrow, DownArrow, RightArrow, LeftArrow, A, D, S, W, Slash, Mouse0 }
@@ -190,18 +172,16 @@ namespace UnityEngine
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
-    // Device input: what the host holds or presses; a key pressed is down for one frame.
+    // Device input: what the host holds or presses; a key pressed is down (and held) for one frame.
     public static class Input
     {
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-        internal static readonly HashSet<string> held = new HashSet<string>(), down = new HashSet<string>();
+        internal static readonly HashSet<string> down = new HashSet<string>();
         internal static readonly HashSet<int> mouse = new HashSet<int>(), mouseDown = new HashSet<int>();
         public static Vector3 mousePosition, acceleration;
         public static Touch[] touches = new Touch[0];
-        public static bool multiTouchEnabled = true;
         public static int touchCount { get { return touches.Length; } }
         public static Touch GetTouch(int index) { return touches[index]; }
 
@@ -219,21 +199,16 @@ namespace UnityEngine
         }
         internal static string NameOf(string key) { return Enum.TryParse(key, true, out KeyCode k) ? Name(k) : key.ToLower(); }
         public static float GetAxis(string name) { return axes.TryGetValue(name, out float v) ? v : 0f; }
-        public static float GetAxisRaw(string name) { return GetAxis(name); }
-        public static bool GetKey(string name) { return held.Contains(NameOf(name)) || down.Contains(NameOf(name)); }
+        public static bool GetKey(string name) { return down.Contains(NameOf(name)); }
         public static bool GetKey(KeyCode key) { return GetKey(Name(key)); }
         public static bool GetKeyDown(string name) { return down.Contains(NameOf(name)); }
         public static bool GetKeyDown(KeyCode key) { return GetKeyDown(Name(key)); }
-        public static bool GetKeyUp(KeyCode key) { return false; }
         public static bool GetMouseButton(int button) { return mouse.Contains(button); }
         public static bool GetMouseButtonDown(int button) { return mouseDown.Contains(button); }
-        public static bool GetMouseButtonUp(int button) { return false; }
-        public static bool GetButton(string name) { return GetKey(name); }
-        public static bool GetButtonDown(string name) { return GetKeyDown(name); }
         internal static void EndFrame() { down.Clear(); mouseDown.Clear(); }
         internal static void Reset()
         {
-            axes.Clear(); held.Clear(); down.Clear(); mouse.Clear(); mouseDown.Clear();
+            axes.Clear(); down.Clear(); mouse.Clear(); mouseDown.Clear();
             mousePosition = acceleration = Vector3.zero; touches = new Touch[0];
         }
     }
@@ -243,14 +218,10 @@ namespace UnityEngine
     public static class Screen
     {
         public static int width = 1280, height = 720;
-        public static float dpi = 96f;
         public static int sleepTimeout = SleepTimeout.SystemSetting;
-        public static bool fullScreen;
-        public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
         public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
-        public static void SetResolution(int w, int h, bool full, int refreshRate = 0) { width = w; height = h; fullScreen = full; }
+        public static void SetResolution(int w, int h, bool full, int refreshRate = 0) { width = w; height = h; }
     }
-    public enum ScreenOrientation { Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
 
     [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
