@@ -9,7 +9,7 @@ using UnityEngine;
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test starts as a fresh process would: the engine reset, every static of the game and the stand-ins back to its
-// first value, PlayerPrefs in memory, and what the scripts print captured.
+// first value, PlayerPrefs in memory, and what the scripts print captured; random draws repeat from run to run.
 public static class Game
 {
     static readonly List<KeyValuePair<FieldInfo, object>> statics = new List<KeyValuePair<FieldInfo, object>>();
@@ -47,6 +47,7 @@ public static class Game
         foreach (KeyValuePair<FieldInfo, object> s in statics) s.Key.SetValue(null, s.Value);
         foreach (KeyValuePair<IList, object[]> l in lists) { l.Key.Clear(); foreach (object o in l.Value) l.Key.Add(o); }
         EngineHost.Reset();
+        UnityEngine.Random.seed = 1;
         EngineHost.ResourcesRoot = Path.Combine(Root, "Assets", "Resources");
         output = new StringWriter();
         Console.SetOut(output);
