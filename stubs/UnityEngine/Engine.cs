@@ -195,7 +195,6 @@ namespace UnityEngine
                 case WaitForSeconds w: return Time.time < w.until;
                 case Coroutine c: return !c.done;
                 case AsyncOperation a: return !a.isDone;
-                case WWW w: return !w.isDone;
                 default: return false;
             }
         }
@@ -308,14 +307,11 @@ namespace UnityEngine
         // ---- the frame ----
         internal static void Step()
         {
-            Time.frameCount++;
-            Time.unscaledDeltaTime = Time.fixedDeltaTime;
             Time.deltaTime = Time.fixedDeltaTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.realtimeSinceStartup += Time.fixedDeltaTime;
-            foreach (MonoBehaviour mb in Running().ToArray())
-                if (!mb.started && !mb.destroyed) { mb.started = true; Send(mb, "Start"); }
             MonoBehaviour[] running = Running().ToArray();
+            foreach (MonoBehaviour mb in running)
+                if (!mb.started && !mb.destroyed && mb.isActiveAndEnabled) { mb.started = true; Send(mb, "Start"); }
             foreach (Renderer r in Object.FindObjectsOfType<Renderer>())
                 if (r.enabled && visible.Add(r)) SendToObject(r.gameObject, "OnBecameVisible", null);
             foreach (Renderer r in visible.ToArray())

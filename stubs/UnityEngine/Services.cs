@@ -10,15 +10,14 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float deltaTime, unscaledDeltaTime, time, realtimeSinceStartup, fixedTime;
-        public static float fixedDeltaTime = 0.02f, timeScale = 1f, maximumDeltaTime = 0.33f;
-        public static int frameCount;
+        public static float deltaTime, time;
+        public static float fixedDeltaTime = 0.02f, timeScale = 1f;
         internal static float levelLoadTime;
         public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
         internal static void Reset()
         {
-            deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = levelLoadTime = 0f;
-            timeScale = 1f; frameCount = 0;
+            deltaTime = time = levelLoadTime = 0f;
+            timeScale = 1f;
         }
     }
 
@@ -35,7 +34,6 @@ namespace UnityEngine
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static ThreadPriority backgroundLoadingPriority = ThreadPriority.Normal;
         public static string streamingAssetsPath { get { return Path.Combine(Path.GetDirectoryName(Path.GetFullPath(EngineHost.ResourcesRoot)), "StreamingAssets"); } }
-        public static string dataPath { get { return Path.GetDirectoryName(Path.GetFullPath(EngineHost.ResourcesRoot)); } }
         public static string loadedLevelName { get { return Engine.sceneName; } }
         public static void Quit() { quitRequested = true; Debug.Log("Application.Quit"); }
         public static AsyncOperation LoadLevelAsync(string name)
