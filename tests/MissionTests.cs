@@ -44,7 +44,7 @@ public class MissionTests
     }
 
     // Takes off, comes down and touches the helipad at that speed.
-    static string Land(string heli, string pad, int speed = 1)
+    internal static string Land(string heli, string pad, int speed = 1)
     {
         return Host.Run("call MissionController OnlyDisableMisionCanvas", "set Slider 1", "wait 3", "set Slider 0.3", "wait 3",
             "touch " + heli + "(Clone) " + pad + " " + speed, "wait 0.1", "show MissionCanvas/Text");

@@ -57,13 +57,6 @@ public class RuleTests
         Assert.Equal("000", Readout("verticalSpeed"));
     }
 
-    // Takes off, comes down and touches the helipad at that speed.
-    static string Land(string pad, int speed = 1)
-    {
-        return Host.Run("call MissionController OnlyDisableMisionCanvas", "set Slider 1", "wait 3", "set Slider 0.3", "wait 3",
-            "touch belli47(Clone) " + pad + " " + speed, "wait 0.1", "show MissionCanvas/Text");
-    }
-
     [Fact]
     public void ReplayingADoneMissionKeepsItAndTheNextDoneAndOnlyTheFirstHardContactInAMissionCrashes()
     {
@@ -71,7 +64,7 @@ public class RuleTests
         PlayerPrefs.SetInt("belli47_free_18", 2);
         PlayerPrefs.SetInt("belli47_free_19", 2);
         Host.Run("call MenuController SelectMissionsMenu mission_18", "call MenuController Gamestart", "wait 0.1");
-        Assert.Contains("mission completed", Land("Helipad00"));
+        Assert.Contains("mission completed", MissionTests.Land("belli47", "Helipad00"));
         Assert.Equal(2, PlayerPrefs.GetInt("belli47_free_18"));
         Assert.Equal(2, PlayerPrefs.GetInt("belli47_free_19"));
         // The mission is over: a hard contact before the menu comes back is no crash.
