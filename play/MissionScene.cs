@@ -29,7 +29,8 @@ public static class MissionScene
 
         Camera mainCamera = Rig();
         mission.hudCanvas = Hud();
-        Helicopters = new[] { Helicopter("belli47", AircraftCategory.Civil, "Bell 47", mainCamera), Helicopter("ah64", AircraftCategory.Army, "AH-64 Apache", mainCamera) };
+        Helicopters = new[] { Helicopter("belli47", AircraftCategory.Civil, "Bell 47", mainCamera), Helicopter("ah64", AircraftCategory.Army, "AH-64 Apache", mainCamera),
+            Helicopter("ufo", AircraftCategory.Special, "alien ufo", mainCamera) };
 
         MissionCreator creator = global::Build.Add<MissionCreator>("MissionCreator");
         creator.helipoints = mission.Helipads;
@@ -63,6 +64,7 @@ public static class MissionScene
                            new Vector3(-1200, 0, -300), new Vector3(200, 10, -2400), new Vector3(1500, 80, 1200), new Vector3(-600, 10, -2800) };
         GameObject helipads = global::Build.Obj("Helipads");
         mission.Helipads = pads.Select((p, i) => Point("Helipad0" + i, helipads, p)).ToArray();
+        foreach (GameObject pad in mission.Helipads) pad.AddComponent<BoxCollider>().size = new Vector3(20, 1, 20);
         mission.WaterPoints = Points("WaterPoints", "WaterPoint", 5, i => new Vector3(-1500 + 700 * i, 0, -2000 - 150 * i));
         mission.RescuePoints = Points("RescuePoints", "RescuePoint", 8, i => new Vector3(-1400 + 400 * i, 20, 300 + 250 * (i % 3)));
         mission.HardPoints = Points("HardPoints", "HardPoint", 4, i => new Vector3(-900 + 600 * i, 150, 1600));
@@ -355,8 +357,9 @@ public static class MissionScene
         whale.transform.position = new Vector3(0, 0, -3000);
         whale.path = global::Build.Obj("path", whale.gameObject, false);
 
-        // The storm that offers the TV news pack: its Start reads the flying helicopter, so it waits inactive.
+        // The storm that offers the TV news pack: its Start reads the flying helicopter, so it waits inactive until GameStart.
         GameObject storm = Trigger(global::Build.Obj("CheckBuyTvNewsPack", null, false));
+        storm.transform.position = new Vector3(-800, 100, 600);
         GameObject cow = global::Build.Mesh("vaca").gameObject;
         cow.AddComponent<Vacarotatearound>();
         storm.AddComponent<CheckBuyTvNewsPack>().vacaPrefab = global::Build.Prefab(cow, "vaca");
@@ -456,6 +459,7 @@ public static class MissionScene
         heli.AddComponent<ChopperController>();
 
         GameObject model = global::Build.Mesh("Model", heli).gameObject;
+        model.GetComponent<MeshRenderer>().sharedMaterial = Scenes.Liveries.First(m => m.name == name);
         global::Build.Mesh("piloto_0", model);
         global::Build.Mesh("piloto_1", model);
         heli.AddComponent<ChopperHealth>().model = model;
@@ -522,13 +526,13 @@ public static class MissionScene
         check.car = global::Build.Mesh("car", hook, false).gameObject;
         check.container = global::Build.Mesh("container", hook, false).gameObject;
 
-        // The army helicopter fires its missiles from two pivots.
-        if (category == AircraftCategory.Army)
+        // The army helicopter fires its missiles from two pivots, the alien ufo its laser.
+        if (category == AircraftCategory.Army || title == "alien ufo")
             for (int i = 1; i <= 2; i++)
             {
                 GameObject pivot = global::Build.Obj("MisselPivot0" + i, heli);
                 pivot.transform.localPosition = new Vector3(i == 1 ? -1.5f : 1.5f, 0, 1);
-                pivot.AddComponent<MisselFiring>();
+                if (category == AircraftCategory.Army) pivot.AddComponent<MisselFiring>();
             }
 
         return global::Build.Prefab(heli, "TrueFlyHeli/" + name);
@@ -580,8 +584,9 @@ public static class MissionScene
         script.textVip = global::Build.Text("textVip", hud).gameObject;
         script.textVip.SetActive(false);
         script.recScreen = global::Build.Image("recScreen", hud, false).gameObject;
-        // Shows the eject button while the helicopter is over the fire.
+        // Shows the eject button while the helicopter is over the fire (its trigger meets the fire's zone).
         hud.AddComponent<FireSystem>().btnEject = script.btnEject;
+        hud.AddComponent<SphereCollider>().isTrigger = true;
 
         // Instruments.
         script.instruments = global::Build.UI("instruments", hud, false);

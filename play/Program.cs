@@ -48,7 +48,7 @@ public static class Commands
         {
             switch (w[0])
             {
-                case "call": Call(w[1], w[2], w.Length > 3 ? string.Join(" ", w, 3, w.Length - 3) : null); break;
+                case "call": Call(w[1], w[2], w.Skip(3).ToArray()); break;
                 case "set": Set(w[1], rest); break;
                 case "axis": EngineHost.SetAxis(w[1], Number(w[2])); break;
                 case "key": EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); EngineHost.Step(); break;
@@ -59,6 +59,7 @@ public static class Commands
                 case "fingers": EngineHost.SetTouches(Enumerable.Range(0, (w.Length - 1) / 4).Select(i => new Touch { fingerId = i, phase = TouchPhase.Moved,
                     position = new Vector2(Number(w[1 + 4 * i]), Number(w[2 + 4 * i])), deltaPosition = new Vector2(Number(w[3 + 4 * i]), Number(w[4 + 4 * i])) }).ToArray()); break;
                 case "tilt": EngineHost.Acceleration = new Vector3(Number(w[1]), Number(w[2]), Number(w[3])); break;
+                case "platform": EngineHost.Platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), w[1], true); break;
                 case "wait": EngineHost.Run(Number(w[1])); break;
                 case "show": Show(w[1]); break;
                 case "where": Where(w[1]); break;
@@ -91,31 +92,28 @@ public static class Commands
         return go;
     }
 
-    // A public instance method (as a scene's button event calls) of a component of the named object, with its argument converted to the parameter's type.
-    static void Call(string objectName, string method, string arg)
+    // A public method, instance or static (as a scene's button event or another script calls), of a component of the named
+    // object, with each argument converted to its parameter's type.
+    static void Call(string objectName, string method, string[] arg)
     {
         List<GameObject> objects = Named(objectName, false);
         if (objects.Count == 0) { Console.WriteLine("no active object " + objectName); return; }
-        int count = arg == null ? 0 : 1;
+        int count = arg.Length;
         foreach (GameObject go in objects)
             foreach (Component c in go.GetComponents<Component>())
             {
-                MethodInfo m = c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
+                MethodInfo m = c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
                     .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == count);
                 if (m == null) continue;
-                object[] args = null;
-                if (count == 1)
-                {
-                    object value;
-                    if (!ToArg(arg, m.GetParameters()[0].ParameterType, out value)) { Console.WriteLine("cannot pass " + arg + " to " + method); return; }
-                    args = new[] { value };
-                }
-                try { m.Invoke(c, args); }
+                object[] args = new object[count];
+                for (int i = 0; i < count; i++)
+                    if (!ToArg(arg[i], m.GetParameters()[i].ParameterType, out args[i])) { Console.WriteLine("cannot pass " + arg[i] + " to " + method); return; }
+                try { m.Invoke(m.IsStatic ? null : c, args); }
                 catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
                 EngineHost.Step();
                 return;
             }
-        Console.WriteLine(objectName + " has no public method " + method + (count == 1 ? "(arg)" : "()"));
+        Console.WriteLine(objectName + " has no public method " + method + " with " + count + " arguments");
     }
 
     static bool ToArg(string arg, Type type, out object value)
@@ -154,7 +152,8 @@ public static class Commands
     static void Contact(string a, string b, bool enter, float speed)
     {
         GameObject ga = One(a), gb = One(b);
-        if (ga != null && gb != null) EngineHost.Contact(ga, gb, enter, new Vector3(0f, -speed, 0f));
+        GameObject none = ga != null && gb != null ? EngineHost.Contact(ga, gb, enter, new Vector3(0f, -speed, 0f)) : null;
+        if (none != null) Console.WriteLine("no contact: " + none.name + " has no enabled collider");
     }
 
     // Whether the object is active, and what its UI component holds.
@@ -176,7 +175,7 @@ public static class Commands
         RawImage raw = go.GetComponent<RawImage>();
         if (raw != null) s += ", uvRect (" + F(raw.uvRect.x, "0.####") + ", " + F(raw.uvRect.y, "0.####") + ")";
         Renderer renderer = go.GetComponent<Renderer>();
-        if (renderer != null) s += ", renderer " + (renderer.enabled ? "on" : "off");
+        if (renderer != null) s += ", renderer " + (renderer.enabled ? "on" : "off") + (renderer.sharedMaterial != null && renderer.sharedMaterial.mainTexture != null ? " texture " + renderer.sharedMaterial.mainTexture.name : "");
         Light light = go.GetComponent<Light>();
         if (light != null) s += ", light " + (light.enabled ? "on" : "off");
         Camera cam = go.GetComponent<Camera>();

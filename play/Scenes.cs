@@ -3,8 +3,13 @@ using UnityEngine;
 // The game's scenes, built in code: the objects and fields that the scripts look up, blank placeholders for art.
 public static class Scenes
 {
+    // One livery material a helicopter, named after it: CustomAircraftController changes them (it finds them by name) and
+    // each helicopter's Model renders with its own. Made anew at each start, as the game's assets load.
+    public static Material[] Liveries;
+
     public static void Register()
     {
+        Liveries = new[] { Build.Material("belli47"), Build.Material("ah64"), Build.Material("ufo") };
         EngineHost.RegisterScene("Splash", Splash);
         EngineHost.RegisterScene("Loading", Loading);
         EngineHost.RegisterScene("GameScene", GameScene);
@@ -22,9 +27,7 @@ public static class Scenes
         inApp.includedOnPremium = new string[0];
         Build.Add<UnibillController>("UnibillController");
 
-        // One livery material a helicopter, named after it (ChangeAircraftTexture finds it by name).
-        CustomAircraftController aircraft = Build.Add<CustomAircraftController>("CustomAircraftController");
-        aircraft.listOfAircraftMaterial = new[] { Build.Material("belli47"), Build.Material("ah64") };
+        Build.Add<CustomAircraftController>("CustomAircraftController").listOfAircraftMaterial = Liveries;
 
         ScreenFade fade = Build.Add<ScreenFade>("ScreenFade");
         fade.currentGUITexture = fade.gameObject.AddComponent<GUITexture>();

@@ -43,9 +43,8 @@ public class CarMoviment : MonoBehaviour {
 
         yield return new WaitForSeconds(random);
 		if (!cancelall) {
-						// The index grows without wrapping. Running past the last entry of ways
-						// throws.
-						contador++;
+						// After the last of ways the car goes round again from the first.
+						contador = (contador + 1) % ways.Length;
 						StartCoroutine (Mover ());
 				} else {
 			StopCoroutine(Mover());

@@ -27,9 +27,8 @@ public class CheckBuyTvNewsPack : MonoBehaviour
         // HelicopterInGame must already exist when this Start runs.
         controller = missionController.HelicopterInGame.GetComponent<ChopperController>();
         timer = 0;
-        // Because this starts true, LateUpdate eases yaw toward nextHurricane (0 until the first
-        // gust) before any entry.
-        pullHelicopter = true;
+        // The storm is live in every mission: it pushes only once the helicopter enters.
+        pullHelicopter = false;
     }
 
 
@@ -39,6 +38,7 @@ public class CheckBuyTvNewsPack : MonoBehaviour
         if (other.gameObject.tag == "Helicopter")
         {
             pullHelicopter = true;
+            controller = other.GetComponent<ChopperController>();
             missionController.BuyTvNewsPack();
             
             // Every entry schedules its own pullNow. Entering again while a chain runs adds a

@@ -38,6 +38,7 @@ public class ChopperController : MonoBehaviour
     {
         body = GetComponent<Rigidbody>();
         aircraft = GetComponent<Aircraft>();
+        SoundsInit();
     }
 
     void FixedUpdate()
@@ -112,7 +113,8 @@ public class ChopperController : MonoBehaviour
             rollInput = joystick.direction.x;
             pitchInput = joystick.direction.y;
         }
-        yawInput = rudder + yawRudderTrim + yawFuelBalance + yawHurricane;
+        // HUDControl stores the rudder trim negated: taken back with its sign, right rudder turns right.
+        yawInput = rudder - yawRudderTrim + yawFuelBalance + yawHurricane;
     }
 
     // Unity reads angles back in 0..360; this gives -180..180.

@@ -87,6 +87,15 @@ public class Hurricane : MonoBehaviour
         }
     }
 
+    // Gone with the tornado (filmed, the stage cleared): its push on the helicopter goes too.
+    void OnDestroy()
+    {
+        if (controller != null)
+        {
+            controller.yawHurricane = 0.0f;
+        }
+    }
+
     private void LateUpdate()
     {
         if (pullHelicopter)

@@ -168,7 +168,7 @@ public class InAppManager : MonoBehaviour {
 
     public static void OwnProducts() {
 
-        string[] productListToOwn = null;
+        string[] productListToOwn = new string[0];
         switch (PublishSettingsController.publishingPlatform.platformType) { 
             case PublishingPlatform.PlatformType.Free:
                 productListToOwn = instance.includedOnFree;

@@ -584,10 +584,10 @@ public class MenuController : MonoBehaviour
         btnPlayText.text = string.Empty;
 
         if ((missionController.currentHelicopter.GetComponent<AircraftInfo>().aircraftCategory.ToString().ToLower() == "army")
-            && (missionController.currentHelicopter.GetComponent<AircraftInfo>().aircraftName.ToString().ToLower() == "alien ufo")) {
+            || (missionController.currentHelicopter.GetComponent<AircraftInfo>().aircraftName.ToString().ToLower() == "alien ufo")) {
         }
         else {
-            // Army missions from index 6 up can only be played with the alien ufo.
+            // Army missions from index 6 up can only be played with an army helicopter or the alien ufo.
             if (missionController.currentMission == Missions.ARMY && idMission >= 6) {
                 return;
             }

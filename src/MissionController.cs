@@ -763,6 +763,7 @@ public class MissionController : MonoBehaviour
 
         setaFather.SetActive(true);
         setaPointToMission.getHelicopterAndPad();
+        foreach (GameObject buy in BuysInGame) buy.SetActive(true);
         // The "Control" preference picks the input: 0 uses the default controls, any other value
         // enables the on-screen stick and hands it to the helicopter tagged "Helicopter".
         if (PlayerPrefs.GetInt("Control") == 0)
@@ -1188,14 +1189,18 @@ public class MissionController : MonoBehaviour
     }
     /// <summary>
     /// Each run waits 0.1 s, takes 0.1 off the clock and restarts itself while time remains, so the
-    /// countdown follows game time, not real time. The chain stops once hudCanvasScript is null or
-    /// time reaches zero.
+    /// countdown follows game time, not real time. The chain stops once the mission is no longer
+    /// being played (completed, left or failed) or time reaches zero.
     /// </summary>
     IEnumerator TempoIE()
     {
         if (hudCanvasScript != null)
         {
             yield return new WaitForSeconds(0.1f);
+            if (!Ingame || isFailed)
+            {
+                yield break;
+            }
             TempoVip -= 0.1f;
             // The decimal point is shown as a colon, e.g. 12.3 becomes "12:3".
             hudCanvasScript.textVip.GetComponent<UnityEngine.UI.Text>().text = "Time left: " + TempoVip.ToString("F1").Replace('.', ':');

@@ -112,9 +112,9 @@ public class MissionTests
         MenuAllOwned();
         Start("ah64", "army", 0);
         // The base burns 30 blasts of up to 0.25 s, the balloon 10 of up to 1 s, then each falls for 10 s.
-        Stage(19, "call btnMissil onclick", "touch Missil(Clone) Build(Clone)");
+        Stage(19, "call btnMissil onclick", "wait 2.1", "touch Missil(Clone) Build(Clone)");
         Start("ah64", "army", 4);
-        Stage(21, "call btnMissil onclick", "touch Missil(Clone) Baloon(Clone)");
+        Stage(21, "call btnMissil onclick", "wait 2.1", "touch Missil(Clone) Baloon(Clone)");
     }
 
     [Fact]
@@ -261,10 +261,7 @@ public class MissionTests
     public void PackZonesOfferTheirPackInFlightAndBuyingIsAnsweredUnpaid()
     {
         Host.Menu();
-        Host.Run("call MenuController Gamestart", "wait 0.1", "call MissionController OnlyDisableMisionCanvas");
-        // Nothing in the game activates the storm (MissionController.BuysInGame is never read): the test does, in flight.
-        EngineHost.Objects.First(g => g.name == "CheckBuyTvNewsPack").SetActive(true);
-        Host.Run("wait 0.1");
+        Host.Run("call MenuController Gamestart", "wait 0.1", "call MissionController OnlyDisableMisionCanvas", "wait 0.1");
         // Zone, the pack it offers, its picture; the army zone first, before any other pack has been offered.
         foreach (string[] z in new[] { "CheckBuyArmyPack army 0", "CheckBuyPack coastguard 1", "BuyPackRescue coastguard 1",
             "CheckBuyTransportPack transport 2", "CheckBuyTvNewsPack tvnews 3" }.Select(s => s.Split(' ')))

@@ -18,8 +18,14 @@ public class WorldTests
     {
         Host.Menu();
         foreach (string p in products) InAppManager.finished("com.studio.helicopter." + p);
-        Host.Run("call MenuController SelectHelicopter " + helicopter, "wait 0.5", "call MenuController SelectMissionStyleMenu mission_" + style,
-            "call MenuController SelectMissionsMenu mission_0", "call MenuController Gamestart", "wait 1", "call MissionController OnlyDisableMisionCanvas");
+        Play(helicopter, style, 0);
+    }
+
+    // Chooses the helicopter, style and mission in the menu and presses Play, its message closed.
+    static string Play(string helicopter, string style, int mission)
+    {
+        return Host.Run("call MenuController SelectHelicopter " + helicopter, "wait 0.5", "call MenuController SelectMissionStyleMenu mission_" + style,
+            "call MenuController SelectMissionsMenu mission_" + mission, "call MenuController Gamestart", "wait 1", "call MissionController OnlyDisableMisionCanvas");
     }
 
     [Fact]
@@ -28,29 +34,51 @@ public class WorldTests
         Fly("ah64", "army", "ah64", "army");
         Transform heli = One("ah64(Clone)").transform;
         Assert.Contains("btnMissil: active", Host.Run("show btnMissil"));
-        Host.Run("call HudCanvas(Clone) ejectMissil", "call HudCanvas(Clone) ejectMissil", "call HudCanvas(Clone) ejectLaser");
+        Host.Run("call HudCanvas(Clone) ejectMissil", "call HudCanvas(Clone) ejectMissil");
         Assert.Equal(2, Game.Count(Host.Run("call btnMissil onclick"), "BOOOOOOOOOOOOM BOOOOOOOOOOOOMM"));
         Vector3 left = heli.Find("MisselPivot01").position, right = heli.Find("MisselPivot02").position;
-        GameObject[] missiles = All("Missil(Clone)"), lasers = All("Laser(Clone)");
+        GameObject[] missiles = All("Missil(Clone)");
         Assert.Equal(new[] { left, right, left, right }, missiles.Select(m => m.transform.position));
-        Near(left, Assert.Single(lasers).transform.position);
         Assert.Equal(15f, missiles[0].transform.eulerAngles.z, 3);
 
         Host.Run("wait 0.5");
-        GameObject[] shots = missiles.Concat(lasers).ToArray();
-        Assert.All(shots, s => Assert.True(s.GetComponent<Rigidbody>().velocity.magnitude > 1000f && !s.GetComponent<BoxCollider>().enabled));
+        Assert.All(missiles, s => Assert.True(s.GetComponent<Rigidbody>().velocity.magnitude > 1000f && !s.GetComponent<BoxCollider>().enabled));
+        Assert.Contains("no contact: Missil(Clone) has no enabled collider", Host.Run("touch Missil(Clone) Helipad00"));
         Host.Run("wait 1.6");
-        Assert.All(shots, s => Assert.True(s.GetComponent<BoxCollider>().enabled));
-        Host.Run("touch Missil(Clone) Boat", "wait 0.3");
+        Assert.All(missiles, s => Assert.True(s.GetComponent<BoxCollider>().enabled));
+        Host.Run("touch Missil(Clone) Helipad00", "wait 0.3");
         Assert.Single(All("Explosion(Clone)"));
         Assert.Equal(3, All("Missil(Clone)").Length);
 
         // Each enemy missile flies in 3 s to where the helicopter was when it left.
         Host.Run("wait 8");
-        Assert.Empty(All("Missil(Clone)").Concat(All("Laser(Clone)")));
+        Assert.Empty(All("Missil(Clone)"));
         GameObject[] enemy = All("MissilEnemy(Clone)");
         Assert.InRange(enemy.Length, 9, 10);
         Assert.InRange(enemy.Count(m => (m.transform.position - heli.position).magnitude < 0.01f), 5, 8);
+    }
+
+    [Fact]
+    public void ArmyMissionsFromTheSeventhTakeAnArmyHelicopterWithMissilesOrTheAlienUfoWithItsLaser()
+    {
+        Host.Menu();
+        foreach (string p in new[] { "army", "ah64", "ufo" }) InAppManager.finished("com.studio.helicopter." + p);
+        foreach (string heli in new[] { "belli47", "ah64", "ufo" }) PlayerPrefs.SetInt(heli + "_army_6", 1);
+        Play("belli47", "army", 6);
+        Assert.False(MissionController.Ingame);
+        Play("ah64", "army", 6);
+        Assert.True(MissionController.Ingame);
+        Assert.Contains("btnMissil: active", Host.Run("show btnMissil", "show btnLaser"));
+        Host.Run("call MissionController onButtonGameOver", "wait 1");
+        Play("ufo", "army", 6);
+        string buttons = Host.Run("show btnMissil", "show btnLaser");
+        Assert.Contains("btnMissil: inactive", buttons);
+        Assert.Contains("btnLaser: active", buttons);
+        Host.Run("call HudCanvas(Clone) ejectLaser");
+        Near(One("ufo(Clone)").transform.Find("MisselPivot01").position, One("Laser(Clone)").transform.position);
+        Host.Run("wait 1.6", "touch Laser(Clone) Helipad00", "wait 0.3");
+        Assert.Single(All("Explosion(Clone)"));
+        Assert.Empty(All("Laser(Clone)"));
     }
 
     [Fact]
@@ -112,14 +140,13 @@ public class WorldTests
         Assert.Contains("missiles: active", Host.Run("show missiles"));
         Assert.InRange(All("MissilEnemy(Clone)").Length, 1, 2);
 
-        // Nothing in the game activates the storm (MissionController.BuysInGame is never read): once active, its cow circles it.
-        GameObject storm = EngineHost.Objects.First(g => g.name == "CheckBuyTvNewsPack");
-        storm.SetActive(true);
-        Host.Run("wait 0.1");
-        Vector3 cow = Flat(At("vaca(Clone)"));
+        // The mission switched the storm on: its cow circles it, and in a second mission its gusts turn that mission's helicopter.
+        Vector3 cow = Flat(At("vaca(Clone)") - At("CheckBuyTvNewsPack"));
         Host.Run("wait 1");
-        Assert.Equal(90f, Vector3.Angle(cow, Flat(At("vaca(Clone)"))), 0);
-        Assert.Contains("PromotionCanvas: active", Host.Run("touch belli47(Clone) CheckBuyTvNewsPack", "show PromotionCanvas"));
+        Assert.Equal(90f, Vector3.Angle(cow, Flat(At("vaca(Clone)") - At("CheckBuyTvNewsPack"))), 0);
+        Host.Run("call MissionController onButtonGameOver", "wait 1", "call MenuController Gamestart", "wait 1", "call MissionController OnlyDisableMisionCanvas");
+        Assert.Contains("PromotionCanvas: active", Host.Run("touch belli47(Clone) CheckBuyTvNewsPack", "wait 1", "show PromotionCanvas"));
+        Assert.True(Mathf.Abs(One("belli47(Clone)").GetComponent<ChopperController>().yawHurricane) > 0.1f);
     }
 
     [Fact]
@@ -159,7 +186,7 @@ public class WorldTests
             Assert.Contains("TERMINOU DE GERAR AS MISSOES", Host.Run("call MissionCreator createMissions"));
             string committed = Path.Combine(Game.Root, "Assets", "Resources", "Missions");
             string[] files = Directory.GetFiles(committed, "*.txt", SearchOption.AllDirectories);
-            Assert.Equal(240, files.Length);
+            Assert.Equal(360, files.Length);
             foreach (string f in files)
             {
                 string[] mine = File.ReadAllLines(Path.Combine(dir, "Assets", "Resources", "Missions", Path.GetRelativePath(committed, f))), theirs = File.ReadAllLines(f);

@@ -7,7 +7,10 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1f, pitch = 1f, spatialBlend;
+        public float pitch = 1f, spatialBlend;
+        // Kept within 0..1, as Unity does.
+        public float volume { get { return level; } set { level = Mathf.Clamp01(value); } }
+        float level = 1f;
         public bool loop, mute;
         [System.NonSerialized] bool playing;
 

@@ -11,9 +11,9 @@ namespace UnityEngine
     internal static class Engine
     {
         static readonly List<GameObject> objects = new List<GameObject>();
-        static readonly List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
+        static readonly List<KeyValuePair<Object, double>> pendingDestroy = new List<KeyValuePair<Object, double>>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        class Pending { public MonoBehaviour owner; public string method; public float time, repeat; }
+        class Pending { public MonoBehaviour owner; public string method; public double time; public float repeat; }
         static readonly List<Pending> invokes = new List<Pending>();
         static readonly HashSet<Renderer> visible = new HashSet<Renderer>();
         internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
@@ -137,7 +137,7 @@ namespace UnityEngine
         }
 
         // ---- destroy ----
-        internal static void ScheduleDestroy(Object o, float t) { pendingDestroy.Add(new KeyValuePair<Object, float>(o, Time.time + t)); }
+        internal static void ScheduleDestroy(Object o, float t) { pendingDestroy.Add(new KeyValuePair<Object, double>(o, Time.clock + t)); }
         internal static void DestroyNow(Object o)
         {
             if (o.destroyed) return;
@@ -171,7 +171,7 @@ namespace UnityEngine
         // ---- Invoke and coroutines, in scaled game time ----
         internal static void AddInvoke(MonoBehaviour mb, string method, float time, float repeat)
         {
-            invokes.Add(new Pending { owner = mb, method = method, time = Time.time + time, repeat = repeat });
+            invokes.Add(new Pending { owner = mb, method = method, time = Time.clock + time, repeat = repeat });
         }
         internal static void CancelInvoke(MonoBehaviour mb, string method) { invokes.RemoveAll(p => p.owner == mb && (method == null || p.method == method)); }
         internal static bool IsInvoking(MonoBehaviour mb, string method) { return invokes.Any(p => p.owner == mb && (method == null || p.method == method)); }
@@ -192,7 +192,7 @@ namespace UnityEngine
         {
             switch (y)
             {
-                case WaitForSeconds w: return Time.time < w.until;
+                case WaitForSeconds w: return !Time.Reached(w.until);
                 case Coroutine c: return !c.done;
                 case AsyncOperation a: return !a.isDone;
                 default: return false;
@@ -214,7 +214,7 @@ namespace UnityEngine
                 if (!more) { co.stack.Pop(); if (co.stack.Count == 0) break; continue; }
                 object y = top.Current;
                 if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
-                if (y is WaitForSeconds w) w.until = Time.time + w.seconds;
+                if (y is WaitForSeconds w) w.until = Time.clock + w.seconds;
                 co.waiting = y ?? nextFrame;
                 return;
             }
@@ -308,7 +308,8 @@ namespace UnityEngine
         internal static void Step()
         {
             Time.deltaTime = Time.fixedDeltaTime * Time.timeScale;
-            Time.time += Time.deltaTime;
+            Time.clock += Time.deltaTime;
+            Time.time = (float)Time.clock;
             MonoBehaviour[] running = Running().ToArray();
             foreach (MonoBehaviour mb in running)
                 if (!mb.started && !mb.destroyed && mb.isActiveAndEnabled) { mb.started = true; Send(mb, "Start"); }
@@ -331,7 +332,7 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in running) if (mb.isActiveAndEnabled && !mb.destroyed && mb.started) Send(mb, "Update");
             foreach (Pending p in invokes.ToArray())
             {
-                if (!invokes.Contains(p) || Time.time < p.time) continue;
+                if (!invokes.Contains(p) || !Time.Reached(p.time)) continue;
                 if (p.owner == null) { invokes.Remove(p); continue; }
                 if (!p.owner.owner.activeInHierarchy) continue;
                 if (p.repeat < 0f) invokes.Remove(p); else p.time += Mathf.Max(p.repeat, Time.fixedDeltaTime);
@@ -347,9 +348,11 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in running) if (mb.isActiveAndEnabled && !mb.destroyed) Send(mb, "OnGUI");
             GUI.clickedLabel = null;
             Input.EndFrame();
-            foreach (KeyValuePair<Object, float> d in pendingDestroy.ToArray())
-                if (Time.time >= d.Value) { pendingDestroy.Remove(d); DestroyNow(d.Key); }
-            if (nextScene != null) { string s = nextScene; nextScene = null; LoadScene(s); nextOp.isDone = true; nextOp.progress = 1f; }
+            foreach (KeyValuePair<Object, double> d in pendingDestroy.ToArray())
+                if (Time.Reached(d.Value)) { pendingDestroy.Remove(d); DestroyNow(d.Key); }
+            // A scene loads over a few frames: its progress rises to 0.9, then it is loaded and done.
+            if (nextScene != null && nextOp.progress < 0.9f) nextOp.progress = Mathf.Min(0.9f, nextOp.progress + 0.1f);
+            else if (nextScene != null) { string s = nextScene; nextScene = null; LoadScene(s); nextOp.isDone = true; nextOp.progress = 1f; }
         }
         internal static string nextScene;
         internal static AsyncOperation nextOp;
@@ -392,24 +395,34 @@ namespace UnityEngine
             if (held && !Input.mouse.Contains(button)) Input.mouseDown.Add(button);
             if (held) Input.mouse.Add(button); else Input.mouse.Remove(button);
         }
-        public static void SetTouches(Touch[] touches) { Input.touches = touches ?? new Touch[0]; }
+        // Fingers held on the screen; the first moves the mouse and holds its button, as in Unity.
+        public static void SetTouches(Touch[] touches)
+        {
+            Input.touches = touches ?? new Touch[0];
+            if (Input.touches.Length > 0) Input.mousePosition = Input.touches[0].position;
+            SetMouseButton(0, Input.touches.Length > 0);
+        }
         public static Vector3 Acceleration { get { return Input.acceleration; } set { Input.acceleration = value; } }
+        public static RuntimePlatform Platform { get { return Application.platform; } set { Application.platform = value; } }
         public static void ClickGUI(string label) { GUI.clickedLabel = label; }
 
         // Stands in for contact detection: a trigger collider on either side gets OnTriggerEnter/Exit, otherwise both get
-        // OnCollisionEnter/Exit with the other object and the relative velocity.
-        public static void Contact(GameObject a, GameObject b, bool enter, Vector3 relativeVelocity)
+        // OnCollisionEnter/Exit with the other object and the relative velocity. None where a side has no enabled collider:
+        // that side is returned.
+        public static GameObject Contact(GameObject a, GameObject b, bool enter, Vector3 relativeVelocity)
         {
-            Collider ca = a.GetComponent<Collider>(), cb = b.GetComponent<Collider>();
+            Collider ca = a.GetComponents<Collider>().FirstOrDefault(c => c.enabled), cb = b.GetComponents<Collider>().FirstOrDefault(c => c.enabled);
+            if (ca == null || cb == null) return ca == null ? a : b;
             bool trigger = (ca != null && ca.isTrigger) || (cb != null && cb.isTrigger);
             if (trigger)
             {
                 Engine.SendToObject(a, enter ? "OnTriggerEnter" : "OnTriggerExit", cb);
                 Engine.SendToObject(b, enter ? "OnTriggerEnter" : "OnTriggerExit", ca);
-                return;
+                return null;
             }
             Engine.SendToObject(a, enter ? "OnCollisionEnter" : "OnCollisionExit", new Collision(b, cb, relativeVelocity));
             Engine.SendToObject(b, enter ? "OnCollisionEnter" : "OnCollisionExit", new Collision(a, ca, relativeVelocity));
+            return null;
         }
 
         // Everything back to a fresh start: for the tests, which share the engine's global state.
@@ -421,6 +434,7 @@ namespace UnityEngine
             PlayerPrefs.file = null;
             PlayerPrefs.DeleteAll();
             Application.quitRequested = false;
+            Application.platform = RuntimePlatform.LinuxPlayer;
             Screen.width = 1280; Screen.height = 720;
             QualitySettings.Reset(); RenderSettings.Reset(); AudioListener.Reset();
         }

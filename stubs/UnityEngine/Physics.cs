@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's physics: rigidbodies moved by their forces and velocity in the fixed step, colliders that
-// hold their settings. Contact detection is the host's part (EngineHost.Contact); Physics.Raycast hits nothing.
+// hold their settings. Contact detection is the host's part (EngineHost.Contact); Physics.Raycast hits box colliders.
 using System.Linq;
 
 namespace UnityEngine
@@ -92,10 +92,34 @@ namespace UnityEngine
     public static class Physics
     {
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+        // Hits the nearest enabled box collider's world bounds within maxDistance; a box that holds the origin is not hit.
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance = float.PositiveInfinity, int layerMask = -1)
         {
             hit = new RaycastHit();
-            return false;
+            Vector3 d = direction.normalized;
+            foreach (BoxCollider box in Object.FindObjectsOfType<BoxCollider>())
+            {
+                if (!box.enabled) continue;
+                Bounds b = box.bounds;
+                float near = 0f, far = maxDistance;
+                int face = -1;
+                for (int axis = 0; axis < 3 && near <= far; axis++)
+                {
+                    if (Mathf.Abs(d[axis]) < 1e-6f)
+                    {
+                        if (origin[axis] < b.min[axis] || origin[axis] > b.max[axis]) far = -1f;
+                        continue;
+                    }
+                    float t1 = (b.min[axis] - origin[axis]) / d[axis], t2 = (b.max[axis] - origin[axis]) / d[axis];
+                    if (Mathf.Min(t1, t2) > near) { near = Mathf.Min(t1, t2); face = axis; }
+                    far = Mathf.Min(far, Mathf.Max(t1, t2));
+                }
+                if (face < 0 || near > far || (hit.collider != null && near >= hit.distance)) continue;
+                Vector3 normal = Vector3.zero;
+                normal[face] = d[face] > 0f ? -1f : 1f;
+                hit = new RaycastHit { point = origin + d * near, normal = normal, distance = near, collider = box };
+            }
+            return hit.collider != null;
         }
         internal static void Simulate(float dt)
         {

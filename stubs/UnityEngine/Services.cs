@@ -14,8 +14,12 @@ namespace UnityEngine
         public static float fixedDeltaTime = 0.02f, timeScale = 1f;
         internal static float levelLoadTime;
         public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
+        // The game clock kept in double, so that a wait ends in the frame that reaches its time at any point of a session.
+        internal static double clock;
+        internal static bool Reached(double t) { return clock >= t - 1e-4; }
         internal static void Reset()
         {
+            clock = 0;
             deltaTime = time = levelLoadTime = 0f;
             timeScale = 1f;
         }
@@ -31,7 +35,8 @@ namespace UnityEngine
     public static class Application
     {
         internal static bool quitRequested;
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        // A desktop player unless the host sets another (EngineHost.Platform).
+        public static RuntimePlatform platform { get; internal set; } = RuntimePlatform.LinuxPlayer;
         public static ThreadPriority backgroundLoadingPriority = ThreadPriority.Normal;
         public static string streamingAssetsPath { get { return Path.Combine(Path.GetDirectoryName(Path.GetFullPath(EngineHost.ResourcesRoot)), "StreamingAssets"); } }
         public static string loadedLevelName { get { return Engine.sceneName; } }
@@ -50,7 +55,8 @@ namespace UnityEngine
     public class YieldInstruction { }
     public class WaitForSeconds : YieldInstruction
     {
-        internal float seconds, until;
+        internal float seconds;
+        internal double until;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
     public class WaitForEndOfFrame : YieldInstruction { }
@@ -203,7 +209,13 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) { return GetKeyDown(Name(key)); }
         public static bool GetMouseButton(int button) { return mouse.Contains(button); }
         public static bool GetMouseButtonDown(int button) { return mouseDown.Contains(button); }
-        internal static void EndFrame() { down.Clear(); mouseDown.Clear(); }
+        // Each held finger moves by its delta every frame, and the first takes the mouse with it.
+        internal static void EndFrame()
+        {
+            down.Clear(); mouseDown.Clear();
+            for (int i = 0; i < touches.Length; i++) touches[i].position += touches[i].deltaPosition;
+            if (touches.Length > 0) mousePosition = touches[0].position;
+        }
         internal static void Reset()
         {
             axes.Clear(); down.Clear(); mouse.Clear(); mouseDown.Clear();
