@@ -46,7 +46,9 @@ public static class MissionScene
         generator.tag = "MainCamera";
         global::Build.Add<SaveScreenShot>("SaveScreenShot");
         global::Build.Mesh("FindBoxColider-mc").gameObject.AddComponent<FindBoxColider>().executar = true;
-        global::Build.Add<PathRaycast>("PathRaycast").executar = true;
+        PathRaycast path = global::Build.Add<PathRaycast>("PathRaycast");
+        path.transform.position = new Vector3(300, 50, 300);
+        path.executar = true;
         RenamePoints rename = global::Build.Add<RenamePoints>("RenamePoints");
         for (int i = 0; i < 2; i++) Point("point" + i, rename.gameObject, new Vector3(100 * i, 0, 50)).AddComponent<PathPoint>();
         rename.executar = true;
@@ -69,6 +71,10 @@ public static class MissionScene
         mission.RescuePoints = Points("RescuePoints", "RescuePoint", 8, i => new Vector3(-1400 + 400 * i, 20, 300 + 250 * (i % 3)));
         mission.HardPoints = Points("HardPoints", "HardPoint", 4, i => new Vector3(-900 + 600 * i, 150, 1600));
 
+        // The city's ground (its top at 0) and the sea south of it: box colliders that the scripts' rays find.
+        GameObject city = global::Build.Obj("City");
+        city.transform.position = new Vector3(0, -5, 1000);
+        city.AddComponent<BoxCollider>().size = new Vector3(8000, 10, 4000);
         GameObject ocean = global::Build.Mesh("Ocean").gameObject;
         ocean.tag = "Water";
         ocean.transform.position = new Vector3(0, 0, -2500);

@@ -180,6 +180,8 @@ public class WorldTests
             Assert.Contains("Cutout/Diffuse (Shader) --> fence", start);
             Assert.DoesNotContain("--> wall", start);
             Assert.False(One("FindBoxColider").GetComponent<FindBoxColider>().executar || One("PathRaycast").GetComponent<PathRaycast>().executar);
+            Assert.Contains("PathRaycast HIT: City y: 0", start);
+            Assert.Equal(-800f, At("PathRaycast").y);
             Assert.Equal(new[] { "RenamePoints-w-0", "RenamePoints-w-1" }, One("RenamePoints").GetComponentsInChildren<PathPoint>().Select(p => p.name));
 
             // The same mission files as the committed ones; belli47's free style draws its pads without a seed.
@@ -233,10 +235,9 @@ public class WorldTests
     }
 
     [Fact]
-    public void ALiveryGoesOnTheAircraftMaterialAndComesBackAfterARestart()
+    public void ALiveryGoesOnTheAircraftsModelAndComesBackAfterARestart()
     {
         string prefs = Path.GetTempFileName();
-        Func<string, Material> material = name => UnityEngine.Object.FindObjectOfType<CustomAircraftController>().listOfAircraftMaterial.First(m => m.name == name);
         try
         {
             for (int start = 0; start < 2; start++)
@@ -245,20 +246,15 @@ public class WorldTests
                 EngineHost.PrefsFile = prefs;
                 Scenes.Register();
                 EngineHost.LoadScene("Splash");
-                EngineHost.Run(0.1f);
-                Assert.Null(material("ah64").mainTexture);
-                if (start == 0)
-                {
-                    CustomAircraft ah64 = CustomAircraftController.GetCustomAircraft("ah64");
-                    Assert.Equal(new[] { "Standard", "Rescue" }, ah64.listOfLabels);
-                    Assert.Equal("Helicopter/ah64/Icons/ah64_icon_1", ah64.listOfLiveryIcons[1]);
-                    CustomAircraftController.ChangeAircraftTexture("ah64", 1);
-                    Assert.Contains("SAVED_TEXTUREah64 = 2", Host.Run("prefs SAVED_TEXTUREah64"));
-                    PlayerPrefs.Save();
-                }
-                else CustomAircraftController.RestoreSavedAircraftsTexture();
-                Assert.Equal("ah64_livery_1", material("ah64").mainTexture.name);
-                Assert.Null(material("belli47").mainTexture);
+                Host.Run("wait 8", "call MenuController SelectHelicopter ah64", "wait 0.5");
+                Assert.Contains("ah64/Model: active, renderer on\n", Host.Run("show ah64/Model"));
+                string shown = start == 0
+                    ? Host.Run("call CustomAircraftController ChangeAircraftTexture ah64 1", "prefs SAVED_TEXTUREah64", "call CustomAircraftController ChangeAircraftTexture apache 1", "show ah64/Model")
+                    : Host.Run("call CustomAircraftController RestoreSavedAircraftsTexture", "show ah64/Model");
+                Assert.Contains("ah64/Model: active, renderer on texture ah64_livery_1", shown);
+                Assert.Contains(start == 0 ? "SAVED_TEXTUREah64 = 2" : "", shown);
+                Assert.Contains(start == 0 ? "No material found for aircraft apache" : "", shown);
+                PlayerPrefs.Save();
             }
         }
         finally { File.Delete(prefs); }
