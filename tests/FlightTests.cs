@@ -82,10 +82,12 @@ public class FlightTests
         Host.Run("leave " + Heli + " Tornado(Clone)");
         for (int i = 0; i < 200 && chopper.yawHurricane != 0f; i++) Host.Run("wait 0.02");
         Assert.Equal(0f, chopper.yawHurricane);
-        // The filmed storm clears the stage; the landing goes on to the helipad and stops there.
-        Assert.Contains("Stage Clear!", Host.Run("wait 4", "show MissionCanvas/Text"));
+        // Filmed from inside again, the storm clears the stage and takes its push with it; the landing goes on to the helipad and stops there.
+        Assert.Contains("Stage Clear!", Host.Run("touch " + Heli + " Tornado(Clone)", "wait 4", "show MissionCanvas/Text"));
         HudCanvasScript hud = UnityEngine.Object.FindObjectOfType<HudCanvasScript>();
-        Host.Run("call MissionController OnlyDisableMisionCanvas", "set Slider 0.3", "wait 2");
+        // (Each entry counted on its own: the second count clears the stage again.)
+        Host.Run("call MissionController OnlyDisableMisionCanvas", "wait 0.2", "call MissionController OnlyDisableMisionCanvas", "set Slider 0.3", "wait 2");
+        Assert.Equal(0f, chopper.yawHurricane);
         Near("Helipad06", Heli);
         Assert.True(hud.IsInvoking("Landing"));
         Host.Run("touch " + Heli + " Helipad06", "wait 0.2");
@@ -168,7 +170,8 @@ public class FlightTests
         Assert.Equal(0.25f, Number(rudder, "rudderSlider"), 2);
         Assert.Contains("rudderSlider: active, value 0\n", rudder);
         Host.Run("set Slider 0.8", "wait 4", "call HUDControl rudderRightPressed true", "wait 1", "call HUDControl rudderRightPressed false", "wait 1");
-        Assert.True(Apart(Where(Heli)[4], 0) > 3f);
+        // Right rudder turns the nose right, as the keyboard's yaw does.
+        Assert.InRange(Where(Heli)[4], 3f, 90f);
         string slow = Host.Run("call HUDAutoPilot setIAS true", "wait 1", "call HUDAutoPilot stopUpdate", "show IAS/imgNumero", "show IAS/imgDezena");
         string fast = Host.Run("call HUDAutoPilot setIAS true", "wait 5", "call HUDAutoPilot stopUpdate", "show IAS/imgNumero", "show IAS/imgDezena");
         Assert.Contains("imgNumero: active, sprite numbers_2", slow);

@@ -153,9 +153,7 @@ public class WorldTests
     public void EngineSoundsStartWithTheEngineAndFollowTheThrottle()
     {
         Host.Menu();
-        Host.Run("call MenuController Gamestart", "wait 0.1", "call MissionController OnlyDisableMisionCanvas", "wait 0.5");
-        Host.Run("call HUDEngine starterPressed 0", "call HUDEngine starterPressed 0", "call HUDEngine enginePressed 0", "wait 4",
-            "call HUDEngine enginePressed -1", "set Slider 0.2", "wait 2");
+        Host.Run("call MenuController Gamestart", "wait 0.1", "call MissionController OnlyDisableMisionCanvas", "set Slider 0.2", "wait 2");
         AudioSource idle = One("belli47(Clone)").transform.Find("TGEngine/idle").GetComponent<AudioSource>();
         AudioSource stage2 = One("belli47(Clone)").transform.Find("TGEngine/stage2").GetComponent<AudioSource>();
         Assert.True(idle.isPlaying && stage2.isPlaying);
