@@ -287,7 +287,7 @@ public static class MissionScene
     static GameObject Chase(GameObject parent)
     {
         CarMoviment chase = global::Build.Obj("CarMoviment", parent, false).AddComponent<CarMoviment>();
-        chase.ways = Enumerable.Range(0, 100).Select(i => Point("way" + i, chase.gameObject,
+        chase.ways = Enumerable.Range(0, 20).Select(i => Point("way" + i, chase.gameObject,
             new Vector3(600f * (float)System.Math.Cos(i * 0.3), 950, 600f * (float)System.Math.Sin(i * 0.3)))).ToArray();
         chase.car = Hover(Template("car", chase.gameObject));
         return chase.gameObject;

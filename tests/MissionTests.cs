@@ -96,6 +96,11 @@ public class MissionTests
         Start("belli47", "free", 7);
         Stage(7.5f, "touch belli47(Clone) Barco(Clone)", "wait 5.5");
         Start("belli47", "free", 6);
+        // The chased car goes round its ways again after the last.
+        string chase = Host.Run("call MissionController OnlyDisableMisionCanvas", "wait 40");
+        Vector3 car = GameObject.Find("car(Clone)").transform.position;
+        Assert.DoesNotContain("Exception", chase + Host.Run("wait 1"));
+        Assert.NotEqual(car, GameObject.Find("car(Clone)").transform.position);
         Stage(7.5f, "touch belli47(Clone) car(Clone)", "wait 5.5");
         // The rope's hook takes the cargo (the container or the car), then the delivery point is hovered over.
         Start("belli47", "free", 8);
@@ -167,6 +172,26 @@ public class MissionTests
         Start("belli47", "free", 18);
         Assert.Contains("text \"Congratulations, mission completed.\"", Land("belli47", "Helipad00"));
         Assert.Equal(1, PlayerPrefs.GetInt("belli47_free_19"));
+    }
+
+    [Fact]
+    public void ThePresidentsClockStopsWhenTheMissionIsCompletedOrFailed()
+    {
+        Host.Menu();
+        PlayerPrefs.SetInt("belli47_free_2", 1);
+        Start("belli47", "free", 2);
+        // Landed in time: the clock stops, the HUD goes 5 s later and the menu comes back.
+        string done = Land("belli47", "Helipad03") + Host.Run("show textVip", "wait 6", "show MenuController");
+        Assert.Contains("Congratulations, mission completed.", done);
+        Assert.Matches("textVip: active, text \"Time left: [1-9]\\d:\\d\"", done);
+        Assert.Contains("MenuController: active", done);
+        Assert.DoesNotContain("Exception", done);
+        // Crashed with time left, then revived: the flight goes on untimed.
+        Start("belli47", "free", 2);
+        string revived = Host.Run("call MissionController OnlyDisableMisionCanvas", "set Slider 1", "wait 3", "touch belli47(Clone) Helipad00 20", "wait 4",
+            "call MissionController onButtonWatchVideo", "wait 80", "show revivePanel");
+        Assert.Contains("REVIVE MODE", revived);
+        Assert.Contains("revivePanel: inactive", revived);
     }
 
     [Fact]
