@@ -197,6 +197,10 @@ public class FlightTests
         float[] start = Where("MainCamera");
         Host.Run("call HUDClickManager clicked", "mouse 600 300", "wait 0.1", "mouse 700 300", "wait 0.5", "mouse up", "call HUDClickManager parouClick");
         Assert.True(Apart(Where("MainCamera")[4], start[4]) > 20f);
+        // A one-finger drag turns it as the mouse does.
+        float[] dragged = Where("MainCamera");
+        Host.Run("call HUDClickManager clicked", "fingers 600 300 10 0", "wait 0.5", "fingers", "call HUDClickManager parouClick");
+        Assert.True(Apart(Where("MainCamera")[4], dragged[4]) > 20f);
         // The views other than the first are switched off 2 s into the flight.
         Host.Run("wait 1.5", "set camera true", "call HUDBotoes clicked camera", "wait 0.3");
         string[] views = { "CameraCockpit", "CameraClear", "CameraFlyBy", "CameraGear", "CameraRudder", "CameraTower", "CameraTurbine", "CameraWing", "CameraOrbit" };
@@ -229,7 +233,9 @@ public class FlightTests
     [Fact]
     public void ControlsChosenInTheMenuOrThePauseMenuAreStoredAndTheStickOrTiltSteers()
     {
-        Host.Menu();
+        // On a phone.
+        Host.Start();
+        Host.Run("platform Android", "wait 8");
         string menu = Host.Run("prefs Control", "call ChangeControllerType Clicked", "prefs Control", "show ChangeControllerType/glowjoy", "show ChangeControllerType/glowphone");
         Assert.Contains("Control = 0\nControl = 1\n", menu);
         Assert.Contains("glowjoy: active", menu);
@@ -250,5 +256,10 @@ public class FlightTests
         Assert.Contains("Control = 0", paused);
         Assert.Contains("Manche: inactive", paused);
         Assert.Contains("glowphone: active", paused);
+        // The tilt then banks and pitches the helicopter.
+        float[] flat = Where(Heli);
+        Host.Run("tilt 0.8 0.3 -0.81", "wait 1");
+        float[] banked = Where(Heli);
+        Assert.True(Apart(banked[3], flat[3]) > 2f && Apart(banked[5], flat[5]) > 2f);
     }
 }
