@@ -82,7 +82,7 @@ public class Hurricane : MonoBehaviour
         }
         else
         {
-            // Yaw is cleared only when the chain sees the helicopter has left.
+            // The chain clears the yaw once it sees the helicopter has left (OnDestroy clears it too).
             controller.yawHurricane = 0.0f;
         }
     }
