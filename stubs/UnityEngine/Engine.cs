@@ -309,7 +309,6 @@ namespace UnityEngine
         {
             Time.deltaTime = Time.fixedDeltaTime * Time.timeScale;
             Time.clock += Time.deltaTime;
-            Time.time = (float)Time.clock;
             MonoBehaviour[] running = Running().ToArray();
             foreach (MonoBehaviour mb in running)
                 if (!mb.started && !mb.destroyed && mb.isActiveAndEnabled) { mb.started = true; Send(mb, "Start"); }
@@ -413,8 +412,7 @@ namespace UnityEngine
         {
             Collider ca = a.GetComponents<Collider>().FirstOrDefault(c => c.enabled), cb = b.GetComponents<Collider>().FirstOrDefault(c => c.enabled);
             if (ca == null || cb == null) return ca == null ? a : b;
-            bool trigger = (ca != null && ca.isTrigger) || (cb != null && cb.isTrigger);
-            if (trigger)
+            if (ca.isTrigger || cb.isTrigger)
             {
                 Engine.SendToObject(a, enter ? "OnTriggerEnter" : "OnTriggerExit", cb);
                 Engine.SendToObject(b, enter ? "OnTriggerEnter" : "OnTriggerExit", ca);

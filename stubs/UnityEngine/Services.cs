@@ -10,17 +10,18 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float deltaTime, time;
+        public static float deltaTime;
         public static float fixedDeltaTime = 0.02f, timeScale = 1f;
         internal static float levelLoadTime;
         public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
         // The game clock kept in double, so that a wait ends in the frame that reaches its time at any point of a session.
         internal static double clock;
+        public static float time { get { return (float)clock; } }
         internal static bool Reached(double t) { return clock >= t - 1e-4; }
         internal static void Reset()
         {
             clock = 0;
-            deltaTime = time = levelLoadTime = 0f;
+            deltaTime = levelLoadTime = 0f;
             timeScale = 1f;
         }
     }
