@@ -69,8 +69,7 @@ public class AirplaneController : MonoBehaviour
         planeControl = this.gameObject.GetComponent<Aircraft>();
 
         createAnimations();
-        // The rest rotations are read on a repeating timer, so nothing moves until the aileron
-        // rotations have been captured.
+        // The rest rotations are read on a timer, so nothing moves until they have been captured.
         InvokeRepeating("updateFirstRotations", 0.1f, 0.1f);
         InvokeRepeating("updatePhysics", 0.1f, 0.1f);
         terreno = GameObject.FindGameObjectWithTag("Terreno");
@@ -163,6 +162,18 @@ public class AirplaneController : MonoBehaviour
 	void updatePhysics () {
 	}
 
+    void Update()
+    {
+        // Key presses last one rendered frame, so they are read here rather than in FixedUpdate.
+        if (Input.GetKeyDown("/"))
+        {
+            // Cancelling before re-invoking means repeated presses within 0.1 s toggle only
+            // once.
+            CancelInvoke("setSpoilerOn");
+            Invoke("setSpoilerOn", 0.1f);
+        }
+    }
+
     void FixedUpdate()
     {
         if (terreno != null)
@@ -172,9 +183,8 @@ public class AirplaneController : MonoBehaviour
             terreno.transform.position = new Vector3(terreno.transform.position.x - gameObject.transform.position.x, terreno.transform.position.y, terreno.transform.position.z - gameObject.transform.position.z);
         }
         gameObject.transform.position = new Vector3(0f, gameObject.transform.position.y, 0f);
-        // This stays null until updateFirstRotations finds ailerons, so aircraft without ailerons
-        // never animate any of their surfaces.
-        if (aileronsLeftFirstRotation != null)
+        // Waits for updateFirstRotations to capture the surfaces' rest rotations.
+        if (!IsInvoking("updateFirstRotations"))
         {
             // Elevator and rudder ease toward the target at rate 5 and ailerons at rate 30. At 50
             // Hz, a rate of 5 covers about 10% of the gap each step.
@@ -206,14 +216,6 @@ public class AirplaneController : MonoBehaviour
             axisSpoilerRight = (axisSpoilerRight >= maxSpoilerAmplitude) ? maxSpoilerAmplitude : (axisSpoilerRight <= 0.0f) ? 0.0f : axisSpoilerRight;
             
             
-            if (Input.GetKeyDown("/"))
-            {
-                
-                // Cancelling before re-invoking means repeated presses within 0.1 s toggle only
-                // once.
-                CancelInvoke("setSpoilerOn");
-                Invoke("setSpoilerOn", 0.1f);
-            }
             moveControlSurface(spoilersLeft, spoilersLeftFirstRotation, spoilersAxis, axisSpoilerLeft * spoilerMaxAngle);
             moveControlSurface(spoilersRight, spoilersRightFirstRotation, spoilersAxis, axisSpoilerRight * spoilerMaxAngle);
         }
@@ -273,11 +275,10 @@ public class AirplaneController : MonoBehaviour
 
     void updateFirstRotations()
     {
+        // Every surface group is captured in this one call, with or without ailerons.
+        CancelInvoke("updateFirstRotations");
         if( (aileronsLeft != null) && aileronsLeft.Length > 0)
         {
-            // The timer stops once the ailerons are captured. The other surface groups are
-            // captured in that same call, or never.
-            CancelInvoke("updateFirstRotations");
             aileronsLeftFirstRotation = new Vector3[aileronsLeft.Length];
             for (int i = 0; i < aileronsLeft.Length; i++)
             {

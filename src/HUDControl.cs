@@ -13,7 +13,8 @@ public class HUDControl : HUDScript
 
     public override void init()
     {
-        // Polls every 0.2 s until an Aircraft exists in the scene; Update does nothing until then.
+        // Polls every 0.2 s until an Aircraft and a ChopperController exist in the scene; Update
+        // does nothing until then.
         InvokeRepeating("findAircraft", 0.2f, 0.2f);
     }
 
@@ -22,10 +23,8 @@ public class HUDControl : HUDScript
         aircraft = FindObjectOfType<Aircraft>();
         chopper = FindObjectOfType<ChopperController>();
 
-        if (aircraft != null)
+        if (aircraft != null && chopper != null)
         {
-            // Polling stops once an Aircraft is found even if no ChopperController was found on
-            // that pass.
             CancelInvoke("findAircraft");
         }
     }
@@ -65,7 +64,7 @@ public class HUDControl : HUDScript
 
     private void Update()
     {
-        if (aircraft == null)
+        if (aircraft == null || chopper == null)
         {
             return;
         }

@@ -20,6 +20,8 @@ public abstract class JoystickController : MonoBehaviour {
 
 	private float factorScale;
 
+	private bool joypadResized;
+
 	private Rect joypadActiveArea;
 
 	private Rect joypadDirectionalPivot;
@@ -80,9 +82,10 @@ public abstract class JoystickController : MonoBehaviour {
 		float height = Screen.height;
 		float screenRelation = (width/height);
 
-		// Any screen ratio other than 3:2 shrinks the joypad travel limits. The default 0.06
-		// becomes 0.036 on X and 0.054 on Y.
-		if(screenRelation != SCREEN_REFERENCE){
+		// Any screen ratio other than 3:2 shrinks the joypad travel limits, once however often this
+		// runs. The default 0.06 becomes 0.036 on X and 0.054 on Y.
+		if(screenRelation != SCREEN_REFERENCE && !joypadResized){
+			joypadResized = true;
 			joypadMaxPositionX = joypadMaxPositionX*0.6f;
 			joypadMaxPositionY = joypadMaxPositionY*0.9f;
 		}

@@ -32,13 +32,14 @@ public class MouseLook: MonoBehaviour {
 
     public void Start() {
         startOrientation = gameObject.transform.localEulerAngles;
+        resetQuaternion = gameObject.transform.localRotation;
     }
 
     public void Update() {
         ctdLook++;
 
-        // On the first frame only, the view is set to resetView and resetQuaternion, which are
-        // never assigned and so keep their default values.
+        // On the first frame only, the view is set to resetView, which is never assigned, and then
+        // to resetQuaternion, the start orientation.
         if (ctdReset == 0) {
             gameObject.transform.localEulerAngles = resetView;
             gameObject.transform.localRotation = resetQuaternion;

@@ -8,9 +8,10 @@ public class OptimizationUnityUI : MonoBehaviour {
 	public CanvasScaler canvasScaler;
 	Image[]			imagens;
 	Text[]			textos;
-	float max = Screen.width, min, scWidth, width;
+	float max, min, scWidth, width;
 
 	void Start () {
+		max = Screen.width;
 		imagens = GetComponentsInChildren<Image>();
 		textos = GetComponentsInChildren<Text>();
 		atualizar ();
