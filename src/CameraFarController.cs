@@ -16,7 +16,7 @@ public class CameraFarController : MonoBehaviour {
 			MAX_CAMERA_FAR = 2500f;
 		}
 	 
-		timeA = Time.timeSinceLevelLoad;
+		timeA = Time.time;
 		DontDestroyOnLoad (this);
 
 		SetAllCamerasAndFogFar ();
@@ -44,13 +44,13 @@ public class CameraFarController : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		if (Time.timeSinceLevelLoad - timeA <= 1){
+		if (Time.time - timeA <= 1){
 			fps++;
 		} else {
 			// The count is one short per window because the frame that closes it resets instead of
 			// counting, hence the added one.
 			lastFPS = fps + 1;
-			timeA = Time.timeSinceLevelLoad;
+			timeA = Time.time;
 			fps = 0;
 		}
 	}

@@ -41,6 +41,8 @@ public class CameraManager : MonoBehaviour {
     /// enabling only the selected one.
     /// </summary>
     public void setMainCameraToCameraIndex(int index) {
+        // The views are switched here, so a pending disableUsusedCams must not switch them again.
+        CancelInvoke("disableUsusedCams");
         mainCamera.gameObject.transform.parent = order[index].transform;
         mainCamera.transform.localPosition = Vector3.zero;
         mainCamera.transform.localEulerAngles = Vector3.zero;

@@ -207,9 +207,10 @@ public class HUDEngine : HUDScript
             }
             else if (state == STATE_TO_CENTER)
             {
-                // The centre position moves both tanks one step toward each other per frame.
-                float right = qtdeRight + (qtdeRight == qtdeLeft ? 0 : (qtdeRight < qtdeLeft ? speed : -speed));
-                float left = qtdeLeft + (qtdeRight == qtdeLeft ? 0 : (qtdeLeft < qtdeRight ? speed : -speed));
+                // The centre position moves both tanks one step toward each other per frame, and
+                // evens them once they are within two steps.
+                float right = Mathf.Abs(qtdeRight - qtdeLeft) < speed * 2 ? (qtdeRight + qtdeLeft) / 2 : qtdeRight + (qtdeRight < qtdeLeft ? speed : -speed);
+                float left = Mathf.Abs(qtdeRight - qtdeLeft) < speed * 2 ? (qtdeRight + qtdeLeft) / 2 : qtdeLeft + (qtdeLeft < qtdeRight ? speed : -speed);
 
                 qtdeRight = right;
                 qtdeLeft = left;

@@ -58,7 +58,8 @@ public class HUDThrottle : MonoBehaviour
             InvokeRepeating("updateThrottle", 0.1f, 0.1f);
             CancelInvoke("findAircraft");
 
-            // The tutorial runs until the "Tutorialok" preference is set, which Tuto2 does.
+            // The tutorial runs until the "Tutorialok" preference is set, which Tuto2 does, or
+            // updateThrottle when there is no tilt control to teach.
             if (PlayerPrefs.GetInt("Tutorialok") == 0)
             {
                 InvokeRepeating("TutorialFirst", 0.5f, 2.5f);
@@ -155,6 +156,10 @@ public class HUDThrottle : MonoBehaviour
             {
                 GyroTuto.SetActive(true);
 				InvokeRepeating("Tuto2",0.5f,2f);
+            }
+            else
+            {
+                PlayerPrefs.SetInt("Tutorialok", 1);
             }
         }
     }

@@ -15,7 +15,7 @@ public class JoystickRudder : JoystickController {
 
 		// The centre stays the same at double size. A 40×20 button at (100,50) becomes 80×40 at
 		// (80,40).
-		doubleButtonSize = new Rect(originalButtonSize.x - w/2f,originalButtonSize.y - h/2f,w,h);
+		doubleButtonSize = new Rect(originalButtonSize.x - w/4f,originalButtonSize.y - h/4f,w,h);
 
 	}
 	public override void clicked() {

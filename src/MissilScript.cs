@@ -42,9 +42,11 @@ public class MissilScript : MonoBehaviour {
 	}
 
 	void OnCollisionEnter	(Collision collision) {
+		// Only the first hit explodes; further collisions within the 0.2 s delay do nothing.
+		if (IsInvoking ("destruir"))
+			return;
 		Instantiate(explosion, transform.position, transform.rotation);
 
-		// Further collisions within the 0.2 s delay each spawn another explosion.
 		Invoke ("destruir",0.2f);
 	}
 

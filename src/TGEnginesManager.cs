@@ -212,7 +212,8 @@ public class TGEnginesManager : MonoBehaviour
 				audioFar[i].volume = audioFar[i].volume * volumeDivisorMotorLigado;
 			}
 			
-		} else {
+		} else if (!IsInvoking ("shuttingDown")) {
+			// Engine off: once shuttingDown has faded the sounds out.
 			//Audio DHC6
 			for(int i = 0; i<engines.Length; i++){
 				audioIdle[i].volume = 0f * volumeDivisorMinimo;
@@ -225,6 +226,7 @@ public class TGEnginesManager : MonoBehaviour
 
 	public void turnEngineOn(){
 		canUpdateVolume = true;
+		CancelInvoke ("shuttingDown");
 		for(int i = 0; i<engines.Length; i++){
 			TGEngine engine = engines[i];
 		
