@@ -28,7 +28,7 @@ public class CarMoviment : MonoBehaviour {
 	        // The look target uses the car's own height, so only the horizontal direction counts.
 	        Quaternion rotationAmount = Quaternion.LookRotation(new Vector3(points.x, newcar.transform.position.y, points.z) - newcar.transform.position);
             // A factor of Time.deltaTime eases the rotation a small fraction each frame.
-            newcar.transform.rotation = Quaternion.Slerp(newcar.transform.rotation, Quaternion.Euler(270f, rotationAmount.y, rotationAmount.z), Time.deltaTime * 1f);
+            newcar.transform.rotation = Quaternion.Slerp(newcar.transform.rotation, Quaternion.Euler(270f, rotationAmount.eulerAngles.y, rotationAmount.eulerAngles.z), Time.deltaTime * 1f);
 	    }
     }
     private System.Collections.IEnumerator Mover()

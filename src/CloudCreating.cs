@@ -11,7 +11,7 @@ public class CloudCreating : MonoBehaviour {
          cloudquantity = 25; 
 		} 
 		
-        if (QualitySettings.GetQualityLevel()> 4){
+        if (QualitySettings.GetQualityLevel()>= 4){
          cloudquantity = 50; 
 		} 
 

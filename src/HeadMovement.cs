@@ -39,6 +39,7 @@ public class HeadMovement : MonoBehaviour
 		}
 
 		indice = 0;
+		Invoke ("reRandom", 0.1f);
 	}
 	
 	// Update is called once per frame

@@ -77,7 +77,7 @@ public class PathMoveController : MonoBehaviour {
 		if(step == 0) step = 1; // step can be 0 so just set as 1
 		
 		for (int i = 0; i < toMove.Length; i++) {
-			iAtual[i] = step * i;
+			iAtual[i] = (step * i) % lstPoints.Length;
 			iNext[i] = iAtual[i];
 			iNext[i] += 1;
 			if (iNext[i] >= lstPoints.Length)
@@ -149,11 +149,12 @@ public class PathMoveController : MonoBehaviour {
 					// Distance is measured on x and z only, so height differences never block
 					// reaching a waypoint.
 					float d = Vector2.Distance (d0 [i], d1 [i]);
-					if (d < spd) {
-						spd = d;
+					float step = spd;
+					if (d < step) {
+						step = d;
 					}
 					
-					Vector3 nextPosition = Vector3.MoveTowards (toMove [i].myTransform.position, lstPoints [iNext [i]].myTransform.position, spd);
+					Vector3 nextPosition = Vector3.MoveTowards (toMove [i].myTransform.position, lstPoints [iNext [i]].myTransform.position, step);
 					
 					toMove [i].transform.position = nextPosition;
 					

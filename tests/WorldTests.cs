@@ -147,6 +147,33 @@ public class WorldTests
         Host.Run("call MissionController onButtonGameOver", "wait 1", "call MenuController Gamestart", "wait 1", "call MissionController OnlyDisableMisionCanvas");
         Assert.Contains("PromotionCanvas: active", Host.Run("touch belli47(Clone) CheckBuyTvNewsPack", "wait 1", "show PromotionCanvas"));
         Assert.True(Mathf.Abs(One("belli47(Clone)").GetComponent<ChopperController>().yawHurricane) > 0.1f);
+
+        // The orbiting view sways: its step changes every 3 to 5 s.
+        Transform view = One("RotateCamAround").transform;
+        Func<float> sway = () => { float x = view.localEulerAngles.x; Host.Run("wait 1"); return (view.localEulerAngles.x - x + 540f) % 360f - 180f; };
+        float before = sway();
+        Host.Run("wait 5");
+        Assert.True(Mathf.Abs(sway() - before) > 0.002f);
+
+        // The chased car (its model tipped 270) turns toward where it goes.
+        Host.Run("call MissionController onButtonGameOver", "wait 1");
+        PlayerPrefs.SetInt("belli47_free_6", 1);
+        Play("belli47", "free", 6);
+        Host.Run("wait 10");
+        Vector3 from = At("car(Clone)");
+        Host.Run("wait 0.2");
+        Vector3 way = Flat(At("car(Clone)") - from);
+        Assert.InRange(Vector3.Angle(Quaternion.Euler(270f, Quaternion.LookRotation(way).eulerAngles.y, 0f) * Vector3.up, One("car(Clone)").transform.up), 0f, 30f);
+
+        // At quality level 4 the clouds are the full 50; six movers on the four points of the traffic path all set out.
+        Game.Fresh();
+        QualitySettings.SetQualityLevel(4);
+        Scenes.Register();
+        EngineHost.LoadScene("GameScene");
+        One("PathMoveController").GetComponent<PathMoveController>().qtde = 6;
+        Assert.DoesNotContain("Exception", Host.Run("wait 1"));
+        Assert.Equal(50, One("CloudCreating").transform.childCount);
+        Assert.Equal(6, All("PathToMove(Clone)").Length);
     }
 
     [Fact]
