@@ -24,7 +24,7 @@ public class FindBoxColider : MonoBehaviour {
             {
                 if (allMeshComponents[i].gameObject.name.IndexOf("-mc") > 0)
                 {
-                    allMeshComponents[i].gameObject.name = allMeshComponents[i].gameObject.name.Substring(0, allMeshComponents[i].gameObject.name.Length - 3);
+                    allMeshComponents[i].gameObject.name = allMeshComponents[i].gameObject.name.Remove(allMeshComponents[i].gameObject.name.IndexOf("-mc"), 3);
                 }    
             }
             Debug.Log("Added: " + added + " No Added: " + noAdded);

@@ -144,6 +144,7 @@ public class HelicopterMenuGenerator : MonoBehaviour
 
 		// grava arquivo
 		byte[] bytes = screenShot.EncodeToPNG();
+		DestroyImmediate(screenShot);
 		// Text from the first '(' on is dropped, so "ufo(Clone)" is saved as "ufo-menuicon.png".
 		string path = "Assets/Gizmos/MainMenu/HelicopterIcons/" + helicopterName.Split('(')[0] + "-menuicon.png";
 		File.WriteAllBytes(path, bytes);
@@ -242,8 +243,8 @@ public class HelicopterMenuGenerator : MonoBehaviour
 		if(BackRotor == null) BackRotor = helicopter.transform.Search("RotorBack");
 
 
-		// ufo shoudl rotate in the opposite direction
-		if(helicopter.name == "ufo") rotorSpeed = -150.0f;
+		// ufo shoudl rotate in the opposite direction (a spawned copy is named "ufo(Clone)")
+		if(helicopter.name.Split('(')[0] == "ufo") rotorSpeed = -150.0f;
 
 
 		// rotors para aeronaves com mais de um (ch47, brkano, ufo)

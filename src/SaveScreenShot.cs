@@ -25,7 +25,8 @@ public class SaveScreenShot : MonoBehaviour {
 			
 			Directory.CreateDirectory("ScreenShots");
 			
-			Resolution res = Screen.currentResolution;
+			// The window's own size: currentResolution is the desktop's in a window.
+			int width = Screen.width, height = Screen.height;
 			
 			TakeScreenShot("iOS 3.5-Inch",960,640);
 			TakeScreenShot("iOS 4.0-Inch",1136,640);
@@ -46,8 +47,8 @@ public class SaveScreenShot : MonoBehaviour {
 			TakeScreenShot("Android Promo",180,120);
 			TakeScreenShot("Android Banner TV",320,180);
 
-			// Returns to the resolution read before the captures, windowed at 60 Hz.
-			Screen.SetResolution (res.width, res.height, false, 60);	
+			// Returns to the window size read before the captures, windowed at 60 Hz.
+			Screen.SetResolution (width, height, false, 60);	
 		}		
 	}
 
@@ -79,6 +80,7 @@ public class SaveScreenShot : MonoBehaviour {
 		RenderTexture.active = null;
 		Destroy(rt);
 		byte[] bytes = screenShot.EncodeToPNG();
+		Destroy(screenShot);
 		
 		// Windowed at 10 Hz; the render above does not use this resolution.
 		Screen.SetResolution(width, height, false, 10);
@@ -140,8 +142,9 @@ public class SaveScreenShot : MonoBehaviour {
 			if(pFilterMode == ImageFilterMode.Nearest)
 			{
 				//*** Nearest neighbour (testing)
-				vCenter.x = Mathf.Round(vCenter.x);
-				vCenter.y = Mathf.Round(vCenter.y);
+				// Clamped so a rounded centre on the last column or row stays inside the source image.
+				vCenter.x = Mathf.Min(Mathf.Round(vCenter.x), vSourceSize.x - 1);
+				vCenter.y = Mathf.Min(Mathf.Round(vCenter.y), vSourceSize.y - 1);
 				
 				//*** Calculate source index
 				int xSourceIndex = (int)((vCenter.y * vSourceSize.x) + vCenter.x);
@@ -158,10 +161,11 @@ public class SaveScreenShot : MonoBehaviour {
 				float xRatioY = vCenter.y - Mathf.Floor(vCenter.y);
 				
 				//*** Get Pixel index's
+				// The far neighbours are clamped to the last column and row of the source image.
 				int xIndexTL = (int)((Mathf.Floor(vCenter.y) * vSourceSize.x) + Mathf.Floor(vCenter.x));
-				int xIndexTR = (int)((Mathf.Floor(vCenter.y) * vSourceSize.x) + Mathf.Ceil(vCenter.x));
-				int xIndexBL = (int)((Mathf.Ceil(vCenter.y) * vSourceSize.x) + Mathf.Floor(vCenter.x));
-				int xIndexBR = (int)((Mathf.Ceil(vCenter.y) * vSourceSize.x) + Mathf.Ceil(vCenter.x));
+				int xIndexTR = (int)((Mathf.Floor(vCenter.y) * vSourceSize.x) + Mathf.Min(Mathf.Ceil(vCenter.x), vSourceSize.x - 1));
+				int xIndexBL = (int)((Mathf.Min(Mathf.Ceil(vCenter.y), vSourceSize.y - 1) * vSourceSize.x) + Mathf.Floor(vCenter.x));
+				int xIndexBR = (int)((Mathf.Min(Mathf.Ceil(vCenter.y), vSourceSize.y - 1) * vSourceSize.x) + Mathf.Min(Mathf.Ceil(vCenter.x), vSourceSize.x - 1));
 				
 				//*** Calculate Color
 				aColor[i] = Color.Lerp(

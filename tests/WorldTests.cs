@@ -248,6 +248,10 @@ public class WorldTests
         Assert.Equal(new[] { 0f, 0.4f }, resize(SaveScreenShot.ImageFilterMode.Nearest, 2));
         Assert.Equal(new[] { 0f, 0.267f, 0.533f }, resize(SaveScreenShot.ImageFilterMode.Bilinear, 3).Select(r => (float)Math.Round(r, 3)));
         Assert.Equal(new[] { 0f, 0.3f }, resize(SaveScreenShot.ImageFilterMode.Average, 2).Select(r => (float)Math.Round(r, 3)));
+        // Enlarged, the last column (and the second row, of the one-row source) takes the source's last pixel (row).
+        Assert.Equal(new[] { 0f, 0f, 0.2f, 0.4f, 0.4f, 0.4f, 0.6f, 0.6f }, resize(SaveScreenShot.ImageFilterMode.Nearest, 8));
+        float[] bilinear = { 0f, 0.1f, 0.2f, 0.3f, 0.4f, 0.5f, 0.6f, 0.6f };
+        Assert.Equal(bilinear.Concat(bilinear), SaveScreenShot.ResizeTexture(source, SaveScreenShot.ImageFilterMode.Bilinear, 8, 2).GetPixels().Select(c => (float)Math.Round(c.r, 3)));
     }
 
     // A real PNG file of that size.
