@@ -197,11 +197,10 @@ public class TGHeyZap : MonoBehaviour
             if (adState.Equals ("available")) {
                 _isReadyVideo = true;
             }
-            // A failed load also resumes the game, so a pause is not left in place when no ad
-            // arrives.
+            // A failed load only clears readiness: it may come while the video is still shown,
+            // and the video's own end resumes the game.
             if (adState.Equals ("fetch_failed")) {
                 _isReadyVideo = false;
-                PelroVex.ResumeGame();
             }
             // Audio pause follows the ad's own audio, separately from the PauseGame and ResumeGame
             // pair.
@@ -250,7 +249,6 @@ public class TGHeyZap : MonoBehaviour
             }
             if (adState.Equals ("fetch_failed")) {
                 _isReadyInterstitial = false;
-                PelroVex.ResumeGame();
             }
             if (adState.Equals ("audio_starting")) {
                 AudioListener.pause = true;

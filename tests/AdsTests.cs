@@ -29,6 +29,18 @@ public class AdsTests
             Assert.Equal(call == 8, printed.Contains("Video Listener | adState: show"));
             Assert.Equal(1f, Time.timeScale);
         }
+
+        // The refetch that each shown ad starts fails while the ad is on screen: the game resumes once, as the ad hides.
+        Heyzap.HeyzapAds.noFill = true;
+        foreach (string format in new[] { "Video", "Interstitial" })
+        {
+            ScaleLog log = new ScaleLog();
+            Console.SetOut(log);
+            if (format == "Video") PelroVex.ShowVideo(); else PelroVex.ShowInterstitial();
+            Assert.Contains("1 PelroVex TGHeyZap " + format + " Listener | adState: fetch_failed", log.ToString());
+            Assert.Equal(1, Game.Count(log.ToString(), "ResumeGame"));
+            Assert.Contains("0 PelroVex InterstitialFinished()\n1 PelroVex ResumeGame()", log.ToString());
+        }
     }
 
     [Fact]

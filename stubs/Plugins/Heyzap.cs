@@ -1,5 +1,5 @@
-// Stand-in for the Heyzap ads SDK: a plain ad service that always has an ad. Fetch reports "available",
-// Show reports "show" (then "incentivized_result_complete" for rewarded ads) and "hide"; the banner
+// Stand-in for the Heyzap ads SDK: a plain ad service that has an ad unless noFill is set. Fetch reports "available"
+// ("fetch_failed" with noFill), Show reports "show" (then "incentivized_result_complete" for rewarded ads) and "hide"; the banner
 // reports "show" and "hide". Nothing is shown or downloaded; callbacks run at once.
 using UnityEngine;
 
@@ -18,6 +18,9 @@ namespace Heyzap
         {
             Debug.Log("Heyzap: mediation test suite opened");
         }
+
+        // The stand-in's side, not the SDK's: while set, the networks have no ad to fill and every fetch fails.
+        public static bool noFill;
     }
 
     // The state that the three full-screen formats share.
@@ -36,6 +39,7 @@ namespace Heyzap
 
         public void Fetch()
         {
+            if (HeyzapAds.noFill) { Report("fetch_failed"); return; }
             available = true;
             Report("available");
         }
