@@ -27,7 +27,9 @@ public class Hurricane : MonoBehaviour
         if (other.gameObject.tag == "Helicopter")
         {
             pullHelicopter = true;
-            // Starts a self-repeating pullNow chain; each entry adds one more chain.
+            // Starts the self-repeating pullNow chain anew; a call still pending from an earlier
+            // entry is dropped, so one chain runs.
+            CancelInvoke("pullNow");
             Invoke("pullNow", 0.2f);
         }
     }
@@ -37,6 +39,7 @@ public class Hurricane : MonoBehaviour
         if (other.gameObject.tag == "Helicopter")
         {
             pullHelicopter = false;
+            controller.yawHurricane = 0.0f;
         }
 
     }
@@ -82,7 +85,8 @@ public class Hurricane : MonoBehaviour
         }
         else
         {
-            // The chain clears the yaw once it sees the helicopter has left (OnDestroy clears it too).
+            // The helicopter has left (its exit cleared the yaw already, OnDestroy clears it too):
+            // the chain ends.
             controller.yawHurricane = 0.0f;
         }
     }
