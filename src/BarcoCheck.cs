@@ -31,10 +31,16 @@ public class BarcoCheck : MonoBehaviour {
 	void OnTriggerEnter(Collider other) {
 		if (other.gameObject.tag == "Helicopter") {
 		    hudCanvasScript.sliderFollow.gameObject.SetActive(true);
+			// One chain at a time: a chain still waiting from an earlier entry is stopped.
+			StopAllCoroutines ();
 			StartCoroutine (entrouConta ());
-			// entrou is never cleared here. After the first entry the count keeps running even if
-			// the helicopter leaves, and each new entry starts another chain.
 			entrou = true;
+		}
+	}
+
+	void OnTriggerExit(Collider other) {
+		if (other.gameObject.tag == "Helicopter") {
+			entrou = false;
 		}
 	}
 	IEnumerator entrouConta()

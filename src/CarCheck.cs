@@ -17,10 +17,17 @@ public class CarCheck : MonoBehaviour {
         if (other.gameObject.tag == "Helicopter")
         {
             barMission.gameObject.SetActive(true);
+            // One chain at a time: a chain still waiting from an earlier entry is stopped.
+            StopAllCoroutines();
             StartCoroutine(entrouConta());
-            // entrou is only ever set. The count keeps running after the helicopter leaves, and
-            // each entry adds another chain.
             entrou = true;
+        }
+    }
+    void OnTriggerExit(Collider other)
+    {
+        if (other.gameObject.tag == "Helicopter")
+        {
+            entrou = false;
         }
     }
 	IEnumerator entrouConta()

@@ -20,6 +20,7 @@ public class ringParachuteCheck : MonoBehaviour {
 	void OnTriggerEnter(Collider other) {
 		if (other.gameObject.tag == "Helicopter") {
 			hudCanvasScript.sliderParachute.gameObject.SetActive(true);		
+			StopAllCoroutines ();
 			StartCoroutine (entrouConta ());
 			entrou = true;
 		} 

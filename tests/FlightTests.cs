@@ -83,9 +83,8 @@ public class FlightTests
         for (int i = 0; i < 200 && chopper.yawHurricane != 0f; i++) Host.Run("wait 0.02");
         Assert.Equal(0f, chopper.yawHurricane);
         // Filmed from inside again, the storm clears the stage and takes its push with it; the landing goes on to the helipad and stops there.
-        Assert.Contains("Stage Clear!", Host.Run("touch " + Heli + " Tornado(Clone)", "wait 4", "show MissionCanvas/Text"));
+        Assert.Contains("Stage Clear!", Host.Run("touch " + Heli + " Tornado(Clone)", "wait 5", "show MissionCanvas/Text"));
         HudCanvasScript hud = UnityEngine.Object.FindObjectOfType<HudCanvasScript>();
-        // (Each entry counted on its own: the second count clears the stage again.)
         Host.Run("call MissionController OnlyDisableMisionCanvas", "wait 0.2", "call MissionController OnlyDisableMisionCanvas", "set Slider 0.3", "wait 2");
         Assert.Equal(0f, chopper.yawHurricane);
         Near("Helipad06", Heli);

@@ -88,10 +88,11 @@ public class MissionTests
         Start("belli47", "free", 0);
         Stage(0, "touch belli47(Clone) hardcoreRing(Clone)");
         Start("belli47", "free", 1);
-        // Leaving the parachute ring stops its count; coming back goes on from where it stopped.
-        Assert.DoesNotContain(StageClear, Host.Run("call MissionController OnlyDisableMisionCanvas", "touch belli47(Clone) parachuteRing(Clone)", "wait 1",
-            "leave belli47(Clone) parachuteRing(Clone)", "wait 7", "show MissionCanvas/Text"));
-        Stage(6.5f, "touch belli47(Clone) parachuteRing(Clone)", "wait 4.5");
+        // Leaving the parachute ring stops its count; coming back goes on from where it stopped, one count even when it comes back at once.
+        string[] reenter = { "touch belli47(Clone) parachuteRing(Clone)", "wait 1", "leave belli47(Clone) parachuteRing(Clone)", "wait 7",
+            "touch belli47(Clone) parachuteRing(Clone)", "wait 1.05", "leave belli47(Clone) parachuteRing(Clone)", "touch belli47(Clone) parachuteRing(Clone)", "wait 2", "show MissionCanvas/Text" };
+        Assert.DoesNotContain(StageClear, Host.Run(new[] { "call MissionController OnlyDisableMisionCanvas" }.Concat(reenter).ToArray()));
+        Stage(6.5f, "wait 1");
         Assert.NotNull(GameObject.Find("parachute(Clone)"));
         Start("belli47", "free", 7);
         Stage(7.5f, "touch belli47(Clone) Barco(Clone)", "wait 5.5");
@@ -101,7 +102,9 @@ public class MissionTests
         Vector3 car = GameObject.Find("car(Clone)").transform.position;
         Assert.DoesNotContain("Exception", chase + Host.Run("wait 1"));
         Assert.NotEqual(car, GameObject.Find("car(Clone)").transform.position);
-        Stage(7.5f, "touch belli47(Clone) car(Clone)", "wait 5.5");
+        // The car's zone counts the same way.
+        Assert.DoesNotContain(StageClear, Host.Run(reenter.Select(c => c.Replace("parachuteRing", "car")).ToArray()));
+        Stage(7.5f, "wait 1");
         // The rope's hook takes the cargo (the container or the car), then the delivery point is hovered over.
         Start("belli47", "free", 8);
         string cargo = GameObject.Find("Container(Clone)") != null ? "Container" : "Car";

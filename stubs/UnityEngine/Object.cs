@@ -248,5 +248,6 @@ namespace UnityEngine
         public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => c.routine == routine); }
         public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, c => c == routine); }
         public void StopCoroutine(string method) { Engine.StopCoroutines(this, c => c.routine.GetType().Name.Contains("<" + method + ">")); }
+        public void StopAllCoroutines() { Engine.StopCoroutines(this, c => true); }
     }
 }
