@@ -500,7 +500,8 @@ public class MissionController : MonoBehaviour
     /// </summary>
     public void revive()
     {
-        Destroy(HelicopterInGame.gameObject);
+        // Destroyed at once, so that the lookups below find the new helicopter and not this one.
+        DestroyImmediate(HelicopterInGame.gameObject);
         revived = true;
         revivePanel.gameObject.SetActive(false);
         for (int i = 0; i < menuController.TrueFlyHeli.Length; i++)
@@ -514,8 +515,9 @@ public class MissionController : MonoBehaviour
         HelicopterInGame = h;
         setaPointToMission.getHelicopterAndPad();
 
-        GameObject hu = Instantiate(hudCanvas) as GameObject;
-        hudCanvasScript = (HudCanvasScript)hu.GetComponent<HudCanvasScript>();
+        Destroy(hud);
+        hud = Instantiate(hudCanvas) as GameObject;
+        hudCanvasScript = (HudCanvasScript)hud.GetComponent<HudCanvasScript>();
         hudCanvasScript.missionController = this.gameObject.GetComponent<MissionController>();
 
         angularrect = (RectTransform)hudCanvasScript.AngularInst.GetComponent<RectTransform>();
@@ -529,6 +531,11 @@ public class MissionController : MonoBehaviour
         hudThrottle = FindObjectOfType<HUDThrottle>();
         Chopper = FindObjectOfType<ChopperController>();
         Chopper.isLanded = false;
+        if (PlayerPrefs.GetInt("Control") != 0)
+        {
+            hudCanvasScript.Manche.SetActive(true);
+            Chopper.joystick = FindObjectOfType<Joystick>();
+        }
         heliRigid = HelicopterInGame.GetComponent<Rigidbody>();
         GameObject cam = Instantiate(camerasPrefab) as GameObject;
         cam.transform.parent = Chopper.transform;

@@ -227,6 +227,19 @@ public class MissionTests
         string menu = Host.Run("call MissionController onButtonGameOver", "show MenuController", "show refuel", "show mission_0");
         Assert.False(m.isFailed);
         foreach (string part in new[] { "MenuController: active", "refuel: active, sprite fuelImg_9", "mission_0: active, sprite none, isOn true" }) Assert.Contains(part, menu);
+
+        // A revive with a new helicopter: the camera, the engine and the saved on-screen stick go to it, and its HUD is the one that the next crash hides.
+        PlayerPrefs.SetInt("Control", 1);
+        Start("belli47", "free", 0);
+        Host.Run("call MissionController OnlyDisableMisionCanvas", "set Slider 1", "wait 5.5", "touch belli47(Clone) Helipad02 20", "wait 4.1");
+        saved = m.lastPos;
+        Assert.Contains("Manche: active", Host.Run("call MissionController revive", "show Manche", "wait 1"));
+        heli = m.HelicopterInGame.transform;
+        Assert.Same(Object.FindObjectOfType<Joystick>(), heli.GetComponent<ChopperController>().joystick);
+        Assert.Same(heli, Object.FindObjectOfType<CameraFly>().transform.root);
+        Assert.True(heli.position.y > saved.y + 1f);
+        Assert.Contains("HudCanvas(Clone): inactive", Host.Run("touch belli47(Clone) Helipad02 20", "wait 3.1", "show HudCanvas(Clone)"));
+        Assert.Single(EngineHost.Objects, g => g.name == "HudCanvas(Clone)");
     }
 
     [Fact]
