@@ -131,9 +131,9 @@ public class MissionCreator : MonoBehaviour
                     // out the same.
                     Random.seed = 10;
                     List<MissionModes> missionModeArray = currMissions.ToList<MissionModes>();
-                    // Integer Random.Range excludes its upper bound, so the comparer returns -1, 0
-                    // or 1 at random, and that reorders the entries.
-                    missionModeArray.Sort(delegate (MissionModes m1, MissionModes m2) { return Random.Range(-1, 2); });
+                    // Each entry draws one random key, once, and the entries are ordered by it: a
+                    // consistent order that shuffles them evenly.
+                    missionModeArray = missionModeArray.OrderBy(m => Random.value).ToList();
                     currMissions = missionModeArray.ToArray();
                 }
 

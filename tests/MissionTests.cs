@@ -60,7 +60,7 @@ public class MissionTests
             "belli47 free 3 RescuePoint GeoSign", "belli47 free 4 WaterPoint empty", "belli47 free 5 RescuePoint GeoSign", "belli47 free 6 none empty",
             "belli47 free 7 WaterPoint LargeCubeSign", "belli47 free 8 RescuePoint empty", "belli47 free 9 WaterPoint empty",
             "belli47 free 10 WaterPoint LargeCubeSign", "belli47 free 18 Helipad0 helipadSign", "belli47 free 19 RescuePoint SignComum",
-            "belli47 coastguard 0 WaterPoint Sign", "ah64 army 0 RescuePoint Sign", "ah64 army 2 none empty", "ah64 army 4 RescuePoint GeoSign" };
+            "belli47 coastguard 1 WaterPoint Sign", "ah64 army 1 RescuePoint Sign", "ah64 army 0 none empty", "ah64 army 4 RescuePoint GeoSign" };
         System.Collections.Generic.HashSet<MissionModes> modes = new System.Collections.Generic.HashSet<MissionModes>();
         foreach (string[] w in missions.Select(s => s.Split(' ')))
         {
@@ -118,7 +118,7 @@ public class MissionTests
     public void MissilesDestroyTheBaseAndTheBalloon()
     {
         MenuAllOwned();
-        Start("ah64", "army", 0);
+        Start("ah64", "army", 1);
         // The base burns 30 blasts of up to 0.25 s, the balloon 10 of up to 1 s, then each falls for 10 s.
         Stage(19, "call btnMissil onclick", "wait 2.1", "touch Missil(Clone) Build(Clone)");
         Start("ah64", "army", 4);

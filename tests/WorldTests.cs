@@ -31,7 +31,11 @@ public class WorldTests
     [Fact]
     public void TheArmyHelicopterFiresFromItsPivotsInTurnAndTheBaseFiresBackOnceASecond()
     {
-        Fly("ah64", "army", "ah64", "army");
+        // The army style's first base to destroy is its mission 1.
+        Host.Menu();
+        PlayerPrefs.SetInt("ah64_army_1", 1);
+        foreach (string p in new[] { "ah64", "army" }) InAppManager.finished("com.studio.helicopter." + p);
+        Play("ah64", "army", 1);
         Transform heli = One("ah64(Clone)").transform;
         Assert.Contains("btnMissil: active", Host.Run("show btnMissil"));
         Host.Run("call HudCanvas(Clone) ejectMissil", "call HudCanvas(Clone) ejectMissil");
