@@ -22,6 +22,7 @@ public class Mission {
 		for(int i = 0; i < missionPosition.Length; i++){
 			s += "\n" + missionPosition[i];
 		}
+		Debug.Log (s);
 	}
 
 	public MissionModes MissionModeEnum	{
