@@ -476,6 +476,11 @@ public class MissionController : MonoBehaviour
         HelicopterInGame.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
 
         isFailed = false;
+        // The President's clock, stopped by the crash, runs on from where it stopped.
+        if (hudCanvasScript.textVip.activeSelf && TempoVip > 0)
+        {
+            StartCoroutine(TempoIE());
+        }
 
         iTween.CameraFadeAdd();
         iTween.CameraFadeTo(0f, 1f);
@@ -1197,7 +1202,7 @@ public class MissionController : MonoBehaviour
     /// <summary>
     /// Each run waits 0.1 s, takes 0.1 off the clock and restarts itself while time remains, so the
     /// countdown follows game time, not real time. The chain stops once the mission is no longer
-    /// being played (completed, left or failed) or time reaches zero.
+    /// being played (completed, left or failed) or time reaches zero; ReviveMode2 starts it again.
     /// </summary>
     IEnumerator TempoIE()
     {

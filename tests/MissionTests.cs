@@ -189,12 +189,13 @@ public class MissionTests
         Assert.Matches("textVip: active, text \"Time left: [1-9]\\d:\\d\"", done);
         Assert.Contains("MenuController: active", done);
         Assert.DoesNotContain("Exception", done);
-        // Crashed with time left, then revived: the flight goes on untimed.
+        // Crashed with time left, then revived: the clock runs on from where it stopped, and its end fails the mission again.
         Start("belli47", "free", 2);
         string revived = Host.Run("call MissionController OnlyDisableMisionCanvas", "set Slider 1", "wait 3", "touch belli47(Clone) Helipad00 20", "wait 4",
-            "call MissionController onButtonWatchVideo", "wait 80", "show revivePanel");
+            "call MissionController onButtonWatchVideo", "wait 1", "show revivePanel", "wait 80", "show revivePanel");
         Assert.Contains("REVIVE MODE", revived);
         Assert.Contains("revivePanel: inactive", revived);
+        Assert.Contains("revivePanel: active", revived.Substring(revived.IndexOf("revivePanel: inactive")));
     }
 
     [Fact]
