@@ -209,8 +209,9 @@ public class HUDEngine : HUDScript
             {
                 // The centre position moves both tanks one step toward each other per frame, and
                 // evens them once they are within two steps.
-                float right = Mathf.Abs(qtdeRight - qtdeLeft) < speed * 2 ? (qtdeRight + qtdeLeft) / 2 : qtdeRight + (qtdeRight < qtdeLeft ? speed : -speed);
-                float left = Mathf.Abs(qtdeRight - qtdeLeft) < speed * 2 ? (qtdeRight + qtdeLeft) / 2 : qtdeLeft + (qtdeLeft < qtdeRight ? speed : -speed);
+                bool even = Mathf.Abs(qtdeRight - qtdeLeft) < speed * 2;
+                float right = even ? (qtdeRight + qtdeLeft) / 2 : qtdeRight + (qtdeRight < qtdeLeft ? speed : -speed);
+                float left = even ? (qtdeRight + qtdeLeft) / 2 : qtdeLeft + (qtdeLeft < qtdeRight ? speed : -speed);
 
                 qtdeRight = right;
                 qtdeLeft = left;

@@ -162,10 +162,12 @@ public class SaveScreenShot : MonoBehaviour {
 				
 				//*** Get Pixel index's
 				// The far neighbours are clamped to the last column and row of the source image.
+				float xRight = Mathf.Min(Mathf.Ceil(vCenter.x), vSourceSize.x - 1);
+				float yBottom = Mathf.Min(Mathf.Ceil(vCenter.y), vSourceSize.y - 1);
 				int xIndexTL = (int)((Mathf.Floor(vCenter.y) * vSourceSize.x) + Mathf.Floor(vCenter.x));
-				int xIndexTR = (int)((Mathf.Floor(vCenter.y) * vSourceSize.x) + Mathf.Min(Mathf.Ceil(vCenter.x), vSourceSize.x - 1));
-				int xIndexBL = (int)((Mathf.Min(Mathf.Ceil(vCenter.y), vSourceSize.y - 1) * vSourceSize.x) + Mathf.Floor(vCenter.x));
-				int xIndexBR = (int)((Mathf.Min(Mathf.Ceil(vCenter.y), vSourceSize.y - 1) * vSourceSize.x) + Mathf.Min(Mathf.Ceil(vCenter.x), vSourceSize.x - 1));
+				int xIndexTR = (int)((Mathf.Floor(vCenter.y) * vSourceSize.x) + xRight);
+				int xIndexBL = (int)((yBottom * vSourceSize.x) + Mathf.Floor(vCenter.x));
+				int xIndexBR = (int)((yBottom * vSourceSize.x) + xRight);
 				
 				//*** Calculate Color
 				aColor[i] = Color.Lerp(
