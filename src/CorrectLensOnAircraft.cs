@@ -19,11 +19,11 @@ public class CorrectLensOnAircraft : MonoBehaviour {
             Transform father = gameObject.transform.parent;
             while (!found) {
                 
-                Component tempCorrectLens = father.gameObject.GetComponent<CorrectLens>();
+                CorrectLens tempCorrectLens = father.gameObject.GetComponent<CorrectLens>();
                 if (tempCorrectLens != null)
                 {
                     found = true;
-                    correctLens = (CorrectLens) tempCorrectLens;
+                    correctLens = tempCorrectLens;
                     if (lens != null)
                     {
                         lens.brightness = correctLens.flareBrightness;

@@ -73,7 +73,7 @@ public class HeadMovement : MonoBehaviour
 		// Integer Range gives 3, 4 or 5 seconds.
 		float randomTime = Random.Range (3, 6);
 
-		Invoke ("reRandom", (float)randomTime);
+		Invoke ("reRandom", randomTime);
 	}
 
 	protected virtual void MainMovement()

@@ -21,7 +21,7 @@ public class LightManager : MonoBehaviour {
 	}
 
 	void findGameCamera(){
-		gameCam = FindObjectOfType<GameCamera>() as GameCamera;
+		gameCam = FindObjectOfType<GameCamera>();
 
 		if(gameCam != null){
 			CancelInvoke("findGameCamera");

@@ -183,8 +183,8 @@ public class MenuController : MonoBehaviour
         contadorMission = 0;
         contadorHelicopter = 0;
 
-        CanvasScaler canvasScaler = this.gameObject.GetComponent<CanvasScaler>() as CanvasScaler;
-        RectTransform floatCanvas = this.gameObject.GetComponent<RectTransform>() as RectTransform;
+        CanvasScaler canvasScaler = this.gameObject.GetComponent<CanvasScaler>();
+        RectTransform floatCanvas = this.gameObject.GetComponent<RectTransform>();
 
         rectBtnMission = btnStyleMission.GetComponent<RectTransform>();
         rectMission = sliderMission.GetComponent<RectTransform>();
@@ -375,7 +375,7 @@ public class MenuController : MonoBehaviour
     public void criar() {
         killHelicopters();
 
-        UnityEngine.UI.Button sender2 = (UnityEngine.UI.Button)sender.GetComponent<UnityEngine.UI.Button>();
+        UnityEngine.UI.Button sender2 = sender.GetComponent<UnityEngine.UI.Button>();
         // The button name must equal the prefab name apart from case; First throws when no prefab
         // matches.
         GameObject h2 = TrueFlyHeli.Where(h => h.name.ToLower() == sender2.name.ToLower()).First();
@@ -516,7 +516,7 @@ public class MenuController : MonoBehaviour
                         PlayerPrefs.SetInt("" + TrueFlyHeli[i].name.ToLower() + "_" + nameMission[j] + "_" + k, 1);
                     }
                     else {
-                        PlayerPrefs.SetInt("" + TrueFlyHeli[i].name.ToLower() + "_" + nameMission[j] + "_" + k, (int)0);
+                        PlayerPrefs.SetInt("" + TrueFlyHeli[i].name.ToLower() + "_" + nameMission[j] + "_" + k, 0);
                     }
                 }
             }
@@ -989,7 +989,7 @@ public class MenuController : MonoBehaviour
         // The first position line is read as an integer; a mission file with no position lines
         // throws here.
         missionController.missionIdFinal = int.Parse(missionController.selectedMission.missionPosition[0]);
-        missionController.missionLevel = (MissionModes)missionController.selectedMission.MissionModeEnum;
+        missionController.missionLevel = missionController.selectedMission.MissionModeEnum;
 
         // Turning each parent off and on again makes Unity UI redraw the changed sprites.
         for (int clgamet = 0; clgamet < missionShapeBtns.Length; ++clgamet) {

@@ -516,16 +516,15 @@ public class MissionController : MonoBehaviour
                 novoHelicopter = menuController.TrueFlyHeli[i];
             }
         }
-        GameObject h = Instantiate(novoHelicopter, lastPos, Quaternion.identity) as GameObject;
-        HelicopterInGame = h;
+        HelicopterInGame = Instantiate(novoHelicopter, lastPos, Quaternion.identity) as GameObject;
         setaPointToMission.getHelicopterAndPad();
 
         Destroy(hud);
         hud = Instantiate(hudCanvas) as GameObject;
-        hudCanvasScript = (HudCanvasScript)hud.GetComponent<HudCanvasScript>();
+        hudCanvasScript = hud.GetComponent<HudCanvasScript>();
         hudCanvasScript.missionController = this.gameObject.GetComponent<MissionController>();
 
-        angularrect = (RectTransform)hudCanvasScript.AngularInst.GetComponent<RectTransform>();
+        angularrect = hudCanvasScript.AngularInst.GetComponent<RectTransform>();
 
         hudCanvasScript.distanceSlider.gameObject.SetActive(true);
         InvokeRepeating("SliderCalculateDistance", .5f, .5f);
@@ -634,7 +633,7 @@ public class MissionController : MonoBehaviour
         arrowInGameImg.gameObject.GetComponent<MeshRenderer>().material = arrowInGameMat[0];
         menuController.helicopterMenu.SetActive(false);
         hud = Instantiate(hudCanvas) as GameObject;
-        hudCanvasScript = (HudCanvasScript)hud.GetComponent<HudCanvasScript>();
+        hudCanvasScript = hud.GetComponent<HudCanvasScript>();
         hudCanvasScript.missionController = this.gameObject.GetComponent<MissionController>();
         // Army helicopters get the missile button, and the aircraft named "alien ufo" gets the
         // laser button.
@@ -751,7 +750,7 @@ public class MissionController : MonoBehaviour
         // HelicopterInGame for placement and audio.
         createWeater();
 
-        angularrect = (RectTransform)hudCanvasScript.AngularInst.GetComponent<RectTransform>();
+        angularrect = hudCanvasScript.AngularInst.GetComponent<RectTransform>();
         hudCanvasScript.distanceSlider.gameObject.SetActive(true);
         InvokeRepeating("SliderCalculateDistance", .5f, .5f);
         hudCanvasScript.instruments.SetActive(true);

@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class QuitGameScript : MonoBehaviour {
 	
-	public QuitGameScript() {}
-	
 	public void QuitGame()
 	{
 		Application.Quit();

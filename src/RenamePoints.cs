@@ -5,10 +5,6 @@ public class RenamePoints : MonoBehaviour
 {
 	public bool executar;
 
-	public RenamePoints()
-	{
-	}
-
 	private void Start()
 	{
 	}

@@ -27,7 +27,7 @@ public class RotorManager : MonoBehaviour {
 			return;
 		if (!mission.isFailed) {
 			var inverseFactor = 0.01f;
-			rpm = chopper.PropellerRPM * 1f;
+			rpm = chopper.PropellerRPM;
 			// Degrees per frame are rpm * dt * 20; at 100 rpm and 60 fps that is about 33 degrees.
 			var rs = rpm * Time.deltaTime  * 20;
 			transform.Rotate (0, rs, 0);

@@ -6,17 +6,13 @@ public class SimpleRotateAround : MonoBehaviour
 
 	public GameObject lookObject;
 
-	public SimpleRotateAround()
-	{
-	}
-
 	private void Start()
 	{
 	}
 
 	private void FixedUpdate()
 	{
-		if ((bool)this.lookObject)
+		if (this.lookObject)
 		{
 			// Speed is in degrees per second about world up. It is negated, so positive speeds
 			// turn clockwise seen from above.

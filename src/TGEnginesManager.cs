@@ -36,10 +36,10 @@ public class TGEnginesManager : MonoBehaviour
 			engine.Stage2 = engine.transform.Find ("stage2").GetComponent<AudioSource> ();
 			engine.Far = engine.transform.Find ("far").GetComponent<AudioSource> ();
 			
-			audioIdle[i] = engine.Idle.GetComponent<AudioSource> ();
-			audioState1[i] = engine.Stage1.GetComponent<AudioSource> ();
-			audioState2[i] = engine.Stage2.GetComponent<AudioSource> ();
-			audioFar[i] = engine.Far.GetComponent<AudioSource> ();
+			audioIdle[i] = engine.Idle;
+			audioState1[i] = engine.Stage1;
+			audioState2[i] = engine.Stage2;
+			audioFar[i] = engine.Far;
 		}
 		
 		CamPos = mainCamera.transform;

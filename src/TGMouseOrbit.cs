@@ -32,7 +32,7 @@ public class TGMouseOrbit : MonoBehaviour {
         AircraftInfo aircraftInfo = aircraft.gameObject.GetComponent<AircraftInfo>();
 		CameraZOffset = aircraftInfo.cameraDistance;
 		TargetAeroplane = aircraft.transform;
-        mainRotorTransform = Extensions.Search(TargetAeroplane.transform, "MainRotor");
+        mainRotorTransform = Extensions.Search(TargetAeroplane, "MainRotor");
     }
 
     float timecenter = 0;

@@ -155,7 +155,7 @@ public class pausescript : MonoBehaviour {
 		manche.SetActive(true);
 		// This must come after manche is activated, because FindObjectOfType skips inactive
 		// objects.
-		GameObject.FindWithTag("Helicopter").GetComponent<ChopperController>().joystick = (Joystick)FindObjectOfType<Joystick>();
+		GameObject.FindWithTag("Helicopter").GetComponent<ChopperController>().joystick = FindObjectOfType<Joystick>();
 		missionController.joystickenabled = true;
 
 		joysticktext.GetComponent<Outline>().effectColor = new Color (0f,0f,0f,1f);

@@ -17,15 +17,15 @@ public class whale : MonoBehaviour {
 	/// </summary>
 	void Start () {
 		if (Random.Range(0,2)==0) {
-			transform.position = new Vector3 (((Transform)this.transform).transform.position.x+Random.Range(-100f,-10f),((Transform)this.transform).transform.position.y,((Transform)this.transform).transform.position.z+Random.Range(-40f,-20f));
+			transform.position = new Vector3 (transform.position.x+Random.Range(-100f,-10f),transform.position.y,transform.position.z+Random.Range(-40f,-20f));
 		} else {
-			transform.position = new Vector3 (((Transform)this.transform).transform.position.x+Random.Range(10f,100f),((Transform)this.transform).transform.position.y,((Transform)this.transform).transform.position.z+Random.Range(20f,40f));
+			transform.position = new Vector3 (transform.position.x+Random.Range(10f,100f),transform.position.y,transform.position.z+Random.Range(20f,40f));
 		}
 		for (int i=0; i<10; i++) {
 			if (Random.Range(0,2)==0) {
-				vectorpath[i] = (GameObject)Instantiate(path,new Vector3 (((Transform)this.transform).transform.position.x+Random.Range(-40f,-20f),((Transform)this.transform).transform.position.y,((Transform)this.transform).transform.position.z+Random.Range(-40f,-20f)),Quaternion.identity);
+				vectorpath[i] = (GameObject)Instantiate(path,new Vector3 (transform.position.x+Random.Range(-40f,-20f),transform.position.y,transform.position.z+Random.Range(-40f,-20f)),Quaternion.identity);
 			} else {
-				vectorpath[i] = (GameObject)Instantiate(path,new Vector3 (((Transform)this.transform).transform.position.x+Random.Range(20f,40f),((Transform)this.transform).transform.position.y,((Transform)this.transform).transform.position.z+Random.Range(20f,40f)),Quaternion.identity);
+				vectorpath[i] = (GameObject)Instantiate(path,new Vector3 (transform.position.x+Random.Range(20f,40f),transform.position.y,transform.position.z+Random.Range(20f,40f)),Quaternion.identity);
 			}
 			vectorpath[i].SetActive(true);
 		}
