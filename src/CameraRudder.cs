@@ -12,22 +12,22 @@ public class CameraRudder : AircraftCamera {
     public override void enable() {
         // Pivots are looked up once and reused on later selections.
         if (pivotCamera == null) {
-            ChopperController config = FindObjectOfType<ChopperController>();
+            ChopperController chopper = FindObjectOfType<ChopperController>();
             // Helicopter models take the first LightBlinking child whose name contains "rudder";
             // the ufo model uses a named beacon instead.
-            if (config.gameObject.name != "ufo(Clone)") {
-                pivotToLookAt = config.transform.Find("PivotHead").gameObject;
-                var array = config.GetComponentsInChildren<LightBlinking>();
-                for (int i = 0; i < array.Length; i++) {
-                    if (array[i].gameObject.name.ToLower().IndexOf("rudder") >= 0) {
-                        pivotCamera = array[i].gameObject;
+            if (chopper.gameObject.name != "ufo(Clone)") {
+                pivotToLookAt = chopper.transform.Find("PivotHead").gameObject;
+                var blinkingLights = chopper.GetComponentsInChildren<LightBlinking>();
+                for (int i = 0; i < blinkingLights.Length; i++) {
+                    if (blinkingLights[i].gameObject.name.ToLower().IndexOf("rudder") >= 0) {
+                        pivotCamera = blinkingLights[i].gameObject;
                         break;
                     }
                 }
             }
             else {
-                pivotToLookAt = config.transform.Find("PivotHead").gameObject;
-                pivotCamera = config.transform.Search("BEACON_RUDDER").gameObject;
+                pivotToLookAt = chopper.transform.Find("PivotHead").gameObject;
+                pivotCamera = chopper.transform.Search("BEACON_RUDDER").gameObject;
             }
         }
         // Half a unit above the rudder light, aimed at the head pivot, then pitched to 15 degrees

@@ -18,7 +18,7 @@ public class CameraTower : AircraftCamera {
     }
 
     public override void enable() {
-        ChopperController config = FindObjectOfType<ChopperController>();
+        ChopperController chopper = FindObjectOfType<ChopperController>();
         MissionController mission = FindObjectOfType<MissionController>();
 
         int index = 0;
@@ -26,7 +26,7 @@ public class CameraTower : AircraftCamera {
         // list, index stays 0.
         float auxDistance = 99999;
         for (int i = 0; i < mission.Helipads.Length; i++) {
-            float newDistance = Vector3.Distance(mission.Helipads[i].transform.position, config.transform.position);
+            float newDistance = Vector3.Distance(mission.Helipads[i].transform.position, chopper.transform.position);
             if (newDistance < auxDistance) {
                 auxDistance = newDistance;
                 index = i;

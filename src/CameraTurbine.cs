@@ -12,12 +12,11 @@ public class CameraTurbine : AircraftCamera {
     public override void enable() {
         // The exhaust pivot is found once and reused on later selections.
         if (pivotCamera == null) {
-            ChopperController config = FindObjectOfType<ChopperController>();
+            ChopperController chopper = FindObjectOfType<ChopperController>();
 
-            pivotToLookAt = config.transform.Find("PivotHead").gameObject;
+            pivotToLookAt = chopper.transform.Find("PivotHead").gameObject;
 
-            GameObject exhaust = config.transform.Search("Exhausts").gameObject;
-            pivotCamera = exhaust;
+            pivotCamera = chopper.transform.Search("Exhausts").gameObject;
         }
 
         gameObject.transform.position = pivotCamera.transform.position;

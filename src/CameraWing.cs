@@ -16,9 +16,9 @@ public class CameraWing : AircraftCamera {
 		// The position is worked out only on the first selection: 25 units along this object's up
 		// from CG. It is then stored as a local position.
 		if (pivotCamera == null) {
-            ChopperController config = FindObjectOfType<ChopperController>();
+            ChopperController chopper = FindObjectOfType<ChopperController>();
 
-            Transform cg = config.transform.Search("CG").transform;
+            Transform cg = chopper.transform.Search("CG");
             pivotCamera = cg.gameObject;
 
 			gameObject.transform.position = pivotCamera.transform.position;

@@ -3,10 +3,10 @@ using System.Collections;
 
 public class CarMoviment : MonoBehaviour {
    
-    float random;
+    float legTime;
     public GameObject[] ways;
 	public GameObject car;
-    Vector3 points;
+    Vector3 target;
     public bool cancelall;
 	int contador;
 
@@ -26,22 +26,22 @@ public class CarMoviment : MonoBehaviour {
 	    if (!cancelall)
 	    {
 	        // The look target uses the car's own height, so only the horizontal direction counts.
-	        Quaternion rotationAmount = Quaternion.LookRotation(new Vector3(points.x, newcar.transform.position.y, points.z) - newcar.transform.position);
+	        Quaternion rotationAmount = Quaternion.LookRotation(new Vector3(target.x, newcar.transform.position.y, target.z) - newcar.transform.position);
             // A factor of Time.deltaTime eases the rotation a small fraction each frame.
             newcar.transform.rotation = Quaternion.Slerp(newcar.transform.rotation, Quaternion.Euler(270f, rotationAmount.eulerAngles.y, rotationAmount.eulerAngles.z), Time.deltaTime * 1f);
 	    }
     }
     private System.Collections.IEnumerator Mover()
     {
-        points = ways[contador].transform.position;
+        target = ways[contador].transform.position;
 
         // Each leg takes 1 to 2 s, and the wait has the same length, so the next MoveTo starts as
         // the previous one ends.
-        random = Random.Range(1f, 2f);
+        legTime = Random.Range(1f, 2f);
 
-        iTween.MoveTo(newcar, iTween.Hash("x", points.x, "y", points.y - 950, "z", points.z, "time", random, "easetype", iTween.EaseType.linear));
+        iTween.MoveTo(newcar, iTween.Hash("x", target.x, "y", target.y - 950, "z", target.z, "time", legTime, "easetype", iTween.EaseType.linear));
 
-        yield return new WaitForSeconds(random);
+        yield return new WaitForSeconds(legTime);
 		if (!cancelall) {
 						// After the last of ways the car goes round again from the first.
 						contador = (contador + 1) % ways.Length;

@@ -6,9 +6,9 @@ using System.Collections;
 /// stays under physics control.
 /// </summary>
 public class DirigivelMove : MonoBehaviour {
-	float random;
+	float legTime;
 	MissionController missionController;
-	Vector3 points;
+	Vector3 target;
 	public bool cancelall;
 	bool executar = false;
 	Vector3 v;
@@ -21,14 +21,14 @@ public class DirigivelMove : MonoBehaviour {
 	IEnumerator Mover(){
 		// RescuePoints must not be empty; the int overload of Random.Range excludes the max, so
 		// every index is valid.
-		points = missionController.RescuePoints [Random.Range (0, missionController.RescuePoints.Length)].transform.position;
+		target = missionController.RescuePoints [Random.Range (0, missionController.RescuePoints.Length)].transform.position;
 
-		random = Random.Range (140f, 180f);
+		legTime = Random.Range (140f, 180f);
 
-		iTween.MoveTo (gameObject, iTween.Hash ("x", points.x, "z", points.z, "time", random, "easetype", iTween.EaseType.linear));
+		iTween.MoveTo (gameObject, iTween.Hash ("x", target.x, "z", target.z, "time", legTime, "easetype", iTween.EaseType.linear));
 
 		// The wait equals the tween time, so the next leg starts as this one ends.
-		yield return new WaitForSeconds(random);
+		yield return new WaitForSeconds(legTime);
 
 		if (!cancelall) {
 			StartCoroutine(Mover());
@@ -41,7 +41,7 @@ public class DirigivelMove : MonoBehaviour {
 		if (!cancelall) {
 			// The target uses the airship's own height, so it only turns to face the point and
 			// never pitches.
-			Quaternion newRotation = Quaternion.LookRotation (new Vector3 (points.x, gameObject.transform.position.y, points.z) 
+			Quaternion newRotation = Quaternion.LookRotation (new Vector3 (target.x, gameObject.transform.position.y, target.z) 
 			                                                  - transform.position);
 			transform.rotation = Quaternion.Slerp (transform.rotation, newRotation, Time.deltaTime * 1f);
 

@@ -33,11 +33,9 @@ public class HelicopterMenuGenerator : MonoBehaviour
 		// helicopter still gets its screenshot before the invoke is cancelled.
 		if(_helicopters != null && _helicopters.Length > 0 && count <= _helicopters.Length){
 			if(newHeli != null){
-				// Despite the names, min collects the largest max corner and max the smallest min
-				// corner; both start at the opposite infinity so the first box always replaces
-				// them.
-				Vector2 min = new Vector2(float.NegativeInfinity, float.NegativeInfinity);
-				Vector2 max = new Vector2(float.PositiveInfinity, float.PositiveInfinity);
+				// Both corners start at the opposite infinity so the first box always replaces them.
+				Vector2 maxCorner = new Vector2(float.NegativeInfinity, float.NegativeInfinity);
+				Vector2 minCorner = new Vector2(float.PositiveInfinity, float.PositiveInfinity);
 				Vector2 bbMinMax = Vector2.zero;
 
 				// pega os BoxColliders do Colisor e faz o calculo pra pegar o maior, e fazer o rezize da camera
@@ -48,12 +46,12 @@ public class HelicopterMenuGenerator : MonoBehaviour
 				int chls = 0;
 				foreach(BoxCollider box in boxes){
 					// escolhe o maior x / z (usamos z pois é o valor da esquerda pra direita
-					if(min.x < box.bounds.max.x) {min.x = box.bounds.max.x;}
-					if(min.y < box.bounds.max.z) {min.y = box.bounds.max.z;}
+					if(maxCorner.x < box.bounds.max.x) {maxCorner.x = box.bounds.max.x;}
+					if(maxCorner.y < box.bounds.max.z) {maxCorner.y = box.bounds.max.z;}
 
 					// escolhe o maior x / z (usamos z pois é o valor da esquerda pra direita
-					if(max.x > box.bounds.min.x) {max.x = box.bounds.min.x;}
-					if(max.y > box.bounds.min.z) {max.y = box.bounds.min.z;}
+					if(minCorner.x > box.bounds.min.x) {minCorner.x = box.bounds.min.x;}
+					if(minCorner.y > box.bounds.min.z) {minCorner.y = box.bounds.min.z;}
 
 					// descarta boxes muito pequenos, só funciona pq a maioria da área da heli usa extensoes que nao sao de acordo com o espacial do helicoptero
 					if(box.bounds.size.x > 100.0f && box.bounds.size.z > 100.0f){
@@ -70,8 +68,8 @@ public class HelicopterMenuGenerator : MonoBehaviour
 
 				// Extent of the union of all boxes on x and z, e.g. max corner 300 and min corner
 				// -200 give 500.
-				bbMinMax.x = min.x - max.x;
-				bbMinMax.y = min.y - max.y;
+				bbMinMax.x = maxCorner.x - minCorner.x;
+				bbMinMax.y = maxCorner.y - minCorner.y;
 
 				// The larger extent wins so the whole helicopter fits; halving it matches
 				// orthographicSize, which is half the view height, so 500 gives 250.

@@ -179,8 +179,8 @@ public class HudCanvasScript : MonoBehaviour
 
     public void ejectRope(bool state)
     {
-        GameObject ropeParachute = (GameObject)missionController.HelicopterInGame;
-        ropeParachute.transform.FindChild("RopeHelicopterDone").gameObject.SetActive(state);
+        GameObject helicopter = missionController.HelicopterInGame;
+        helicopter.transform.FindChild("RopeHelicopterDone").gameObject.SetActive(state);
 
         // Only the first call sets haveropeinthismode; later calls toggle the rope without
         // changing it.

@@ -52,15 +52,15 @@ public class Hurricane : MonoBehaviour
 
         float helicopterDistanceFromZone = Vector2.Distance(helicopterPosition, hurricanePosition);
 
-        float minHurricaneRange = 500.0f;  //Fixed
+        float pullRange = 500.0f;  //Fixed
 
         // Distance is capped at 500, so strength is 0 at the edge and 1 at the centre, e.g. 250
         // away gives 0.5.
-        helicopterDistanceFromZone = helicopterDistanceFromZone > minHurricaneRange ? minHurricaneRange : helicopterDistanceFromZone;
+        helicopterDistanceFromZone = helicopterDistanceFromZone > pullRange ? pullRange : helicopterDistanceFromZone;
 
-        float hurricaneStrength = minHurricaneRange - helicopterDistanceFromZone;
+        float hurricaneStrength = pullRange - helicopterDistanceFromZone;
 
-        hurricaneStrength /= 500.0f/*pull range*/;
+        hurricaneStrength /= pullRange;
 
         // Integers -10..9, so right is picked with 10 in 20 odds, evenly with left.
         float side = Random.Range(-10, 10) >= 0 ? 1f : -1f;

@@ -992,9 +992,9 @@ public class MenuController : MonoBehaviour
         missionController.missionLevel = missionController.selectedMission.MissionModeEnum;
 
         // Turning each parent off and on again makes Unity UI redraw the changed sprites.
-        for (int clgamet = 0; clgamet < missionShapeBtns.Length; ++clgamet) {
-            missionShapeBtns[clgamet].gameObject.transform.parent.gameObject.SetActive(false);
-            missionShapeBtns[clgamet].gameObject.transform.parent.gameObject.SetActive(true);
+        for (int i = 0; i < missionShapeBtns.Length; ++i) {
+            missionShapeBtns[i].gameObject.transform.parent.gameObject.SetActive(false);
+            missionShapeBtns[i].gameObject.transform.parent.gameObject.SetActive(true);
         }
     }
 
@@ -1002,9 +1002,9 @@ public class MenuController : MonoBehaviour
     }
 
     public void bugUi() {
-        for (int clgamet = 0; clgamet < missionShapeBtns.Length; ++clgamet) {
-            missionShapeBtns[clgamet].gameObject.transform.parent.gameObject.SetActive(false);
-            missionShapeBtns[clgamet].gameObject.transform.parent.gameObject.SetActive(true);
+        for (int i = 0; i < missionShapeBtns.Length; ++i) {
+            missionShapeBtns[i].gameObject.transform.parent.gameObject.SetActive(false);
+            missionShapeBtns[i].gameObject.transform.parent.gameObject.SetActive(true);
         }
     }
 
@@ -1057,15 +1057,15 @@ public class MenuController : MonoBehaviour
 
         // A toggle named "mission_<n>" must exist in the active scene, or Find returns null and
         // GetComponent throws.
-        Toggle toggleMission3 = GameObject.Find("mission_" + (nextMission)).GetComponent<Toggle>();
-        toggleMission3.isOn = true;
+        Toggle toggleNextMission = GameObject.Find("mission_" + (nextMission)).GetComponent<Toggle>();
+        toggleNextMission.isOn = true;
 
         // Each mission cell is taken to be 515 units wide and the list scrolls so that cell
         // nextMission-1 is at the origin; nextMission 3 gives x = -1030. With nextMission 0 it
         // gives +515.
         scrollMissions.anchoredPosition = new Vector2(-515 * (nextMission - 1), scrollMissions.anchoredPosition.y);
 
-        SelectMissionsMenu(toggleMission3);
+        SelectMissionsMenu(toggleNextMission);
 
         // Only locked missions show the fade overlay; open and completed ones have it hidden.
         for (int i = 0; i < 20; ++i) {
@@ -1184,11 +1184,11 @@ public class MenuController : MonoBehaviour
             PlayerPrefs.SetInt("PUSHCHECK", 1);
         }
 
-        int timeFinal = PelroVex.GetRewardCount();
+        int fuel = PelroVex.GetRewardCount();
 
         // One missing fuel unit stands for one hour to refill; with 7 of 10, gas is 3 and the
         // notification fires in 3 * 3600 s.
-        int gas = 10 - timeFinal;
+        int gas = 10 - fuel;
 
         PlayerPrefs.SetInt("PUSHGAS", gas);
 

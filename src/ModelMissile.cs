@@ -9,7 +9,7 @@ public class ModelMissile : MonoBehaviour
     void Start()
     {
         missionController = GameObject.FindObjectOfType(typeof(MissionController)) as MissionController;
-        GameObject missile = GameObject.FindGameObjectWithTag("Helicopter");
+        GameObject helicopter = GameObject.FindGameObjectWithTag("Helicopter");
     }
 
     /// <summary>

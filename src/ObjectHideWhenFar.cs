@@ -4,10 +4,6 @@ public class ObjectHideWhenFar : MonoBehaviour
 {
 	private MeshRenderer[] renders;
 
-	public ObjectHideWhenFar()
-	{
-	}
-
 	private void Start()
 	{
 		// Skips the lookup when setStatus already filled the array before Start ran.
@@ -19,17 +15,17 @@ public class ObjectHideWhenFar : MonoBehaviour
 
 	private void findRenders()
 	{
-		MeshRenderer component = base.gameObject.GetComponent<MeshRenderer>();
-		if (component != null)
+		MeshRenderer ownRenderer = base.gameObject.GetComponent<MeshRenderer>();
+		if (ownRenderer != null)
 		{
-			MeshRenderer[] componentsInChildren = base.gameObject.GetComponentsInChildren<MeshRenderer>();
+			MeshRenderer[] childRenderers = base.gameObject.GetComponentsInChildren<MeshRenderer>();
 			// One extra slot holds this object's own renderer, which goes last.
-			this.renders = new MeshRenderer[componentsInChildren.Length + 1];
-			for (int i = 0; i < componentsInChildren.Length; i++)
+			this.renders = new MeshRenderer[childRenderers.Length + 1];
+			for (int i = 0; i < childRenderers.Length; i++)
 			{
-				this.renders[i] = componentsInChildren[i];
+				this.renders[i] = childRenderers[i];
 			}
-			this.renders[componentsInChildren.Length] = component;
+			this.renders[childRenderers.Length] = ownRenderer;
 		}
 		else
 		{

@@ -4,10 +4,6 @@ public class PathPoint : MonoBehaviour
 {
 	public Transform myTransform;
 
-	public PathPoint()
-	{
-	}
-
 	private void Awake()
 	{
 		// Cached in Awake so other scripts can read it from their Start.
@@ -16,11 +12,11 @@ public class PathPoint : MonoBehaviour
 
 	private void Start()
 	{
-		MeshRenderer component = base.gameObject.GetComponent<MeshRenderer>();
-		if (component != null)
+		MeshRenderer meshRenderer = base.gameObject.GetComponent<MeshRenderer>();
+		if (meshRenderer != null)
 		{
 			// Hidden only at run time; the marker stays visible while editing.
-			component.enabled = false;
+			meshRenderer.enabled = false;
 		}
 	}
 }

@@ -16,8 +16,8 @@ public class TGSmoothLookAt : MonoBehaviour
 		} else {
 			// With no target, it searches for the aircraft every physics step until MainRotor is
 			// found.
-			ChopperController config = FindObjectOfType<ChopperController>();
-			target = config.transform.Search("MainRotor");
+			ChopperController chopper = FindObjectOfType<ChopperController>();
+			target = chopper.transform.Search("MainRotor");
 		}
 	}
 

@@ -5,8 +5,8 @@ public class whale : MonoBehaviour {
 
 	public GameObject path;
 	private bool cancelall;
-	private float random;
-	private Vector3 points;
+	private float legTime;
+	private Vector3 target;
 	private GameObject[] vectorpath = new GameObject[10];
 	
 	#region MonoBehaviour
@@ -38,10 +38,10 @@ public class whale : MonoBehaviour {
 	/// cancelall is set.
 	/// </summary>
 	IEnumerator Mover() {
-		points = vectorpath[Random.Range(0,vectorpath.Length)].transform.position;
-		random = Random.Range (8f,13f);
-		iTween.MoveTo (this.gameObject, iTween.Hash ("x", points.x,"z", points.z, "time", random,"easetype",iTween.EaseType.linear));
-		yield return new WaitForSeconds (random);
+		target = vectorpath[Random.Range(0,vectorpath.Length)].transform.position;
+		legTime = Random.Range (8f,13f);
+		iTween.MoveTo (this.gameObject, iTween.Hash ("x", target.x,"z", target.z, "time", legTime,"easetype",iTween.EaseType.linear));
+		yield return new WaitForSeconds (legTime);
 		if (!cancelall) {
 			StartCoroutine (Mover ());
 		} else {
@@ -53,7 +53,7 @@ public class whale : MonoBehaviour {
 		if (!cancelall) {
 			// The whale turns toward the target at its own height, and the deltaTime/2 factor
 			// makes the turn ease in gradually.
-			Quaternion rot = Quaternion.LookRotation(new Vector3 (points.x,this.gameObject.transform.position.y,points.z) - transform.position); 
+			Quaternion rot = Quaternion.LookRotation(new Vector3 (target.x,this.gameObject.transform.position.y,target.z) - transform.position); 
 			transform.rotation = Quaternion.Slerp (transform.rotation, rot, Time.deltaTime / 2);
 		}
 	}
