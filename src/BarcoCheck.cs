@@ -46,8 +46,8 @@ public class BarcoCheck : MonoBehaviour {
 	IEnumerator entrouConta()
 	{
 
-        // One chain adds 0.1 every 0.1 s, so it needs 60 steps (about 6 s) to reach 6. The
-        // slider's maxValue bounds what the bar shows.
+        // One chain adds 0.1 every 0.1 s, so from zero it needs 61 steps (about 6 s) to reach 6:
+        // float rounding leaves 5.9999967 after 60. The slider's maxValue bounds what the bar shows.
         contador = contador + 0.1f;
         hudCanvasScript.sliderFollow.GetComponent<Slider>().value = contador;
 		yield return new WaitForSeconds (0.1f);

@@ -14,7 +14,7 @@ public class CameraShake : MonoBehaviour {
     // A measure of how quickly the shake effect should evaporate
     public float decreaseFactor = 1f;
 
-    // Amount to displace the camera
+    // Rest position the shake is centred on and returns to
     public Vector3 originalPos;
     bool getstate;
     void Awake()

@@ -32,7 +32,7 @@ public class DeviceBackButton : MonoBehaviour {
 		}
 
 		// Checked apart from the menu block, so if a mission starts during the menu branch it is
-		// not handled in the same press.
+		// handled in the same press too.
 		if (MissionController.Ingame) {
 			if (DescriptionMenu.activeSelf) {
 				missionController.OnlyDisableMisionCanvas ();

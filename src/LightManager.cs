@@ -57,7 +57,7 @@ public class LightManager : MonoBehaviour {
 
 	void lookAt() {
  
-		// This faces along the camera's forward direction with its up flipped.
+		// This faces back toward the camera (opposite its forward direction) with its up flipped.
 		transform.LookAt(transform.position + gameCam.transform.rotation * Vector3.back, gameCam.transform.rotation * -Vector3.up);
 	}
 

@@ -880,8 +880,8 @@ public class MenuController : MonoBehaviour
 
     /// <summary>
     /// Wraps a description into five lines of at most 11 letters. A single word longer than 11
-    /// letters never fits, so the retry keeps moving down and overruns the five-line array; the
-    /// same happens when the text needs more than five lines.
+    /// letters never fits, so the same word is retried forever and the method never returns; a
+    /// text that needs more than five lines overruns the five-line array.
     /// </summary>
     public string[] TextCorrect(string txt) {
 
@@ -1199,7 +1199,7 @@ public class MenuController : MonoBehaviour
         if (timePush > 0) {
             LocalNotification.SendNotification(1, timePush, "Helicopter Flight Simulator", "Your fuel is complete! come back now to play Helicopter Flight Simulator.", new Color32(0xff, 0x44, 0x44, 255), true, false, true, "app_icon");
 
-            // Stored as FILETIME ticks in local time; checkPush reads the same format back.
+            // Stored as FILETIME ticks (UTC-based); checkPush reads the same format back.
             long lastChecked = System.DateTime.Now.ToFileTime();
             string lastCheckStr = lastChecked.ToString();
 

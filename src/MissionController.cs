@@ -826,8 +826,7 @@ public class MissionController : MonoBehaviour
 
                 if (PlayerPrefs.GetInt("gameTime") == 0)
                 {
-                    // The tree emission grey is the same brightness as the ambient colour set
-                    // below, e.g. 120/255 here and 80/255 for the ambient.
+                    // The tree emission grey is 120/255, written out as a decimal.
                     trees.material.SetColor("_EmisColor", new Color(0.47058823529411764705882352941176f, 0.47058823529411764705882352941176f, 0.47058823529411764705882352941176f));
                     RenderSettings.ambientSkyColor = new Color(80 / 255f, 80 / 255f, 80 / 255f);
                     RenderSettings.skybox = skybox[4];

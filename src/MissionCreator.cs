@@ -112,7 +112,7 @@ public class MissionCreator : MonoBehaviour
                 if (StyleMissions[j] == "free") currMissions = freeModeMissions;
                 else if (StyleMissions[j] == "army")
                 {
-                    // Only COMBAT aircraft get the combat list; every other category gets the
+                    // Only Army aircraft get the combat list; every other category gets the
                     // non-combat one.
                     if (menucontroller.TrueFlyHeli[i].GetComponent<AircraftInfo>().aircraftCategory == AircraftCategory.Army)
                         currMissions = armyModeMissionsCombat;

@@ -62,7 +62,7 @@ public class ScreenFade : MonoBehaviour {
 	{
 		if (instance != null) {
 			// With the default 0.05 and speed 3, alpha changes by 0.15 per OnGUI call, about seven
-			// calls to go fully dark.
+			// calls to clear from full dark.
 			alphaVariation *= instance.speed;
 			FullDark();
 			instance.alphaVariation		= alphaVariation;

@@ -15,7 +15,7 @@ public class SimpleRotateAround : MonoBehaviour
 		if (this.lookObject)
 		{
 			// Speed is in degrees per second about world up. It is negated, so positive speeds
-			// turn clockwise seen from above.
+			// turn anticlockwise seen from above.
 			base.transform.RotateAround(this.lookObject.transform.position, Vector3.up, -this.speed * Time.deltaTime);
 		}
 	}

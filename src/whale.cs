@@ -13,7 +13,8 @@ public class whale : MonoBehaviour {
 	
 	/// <summary>
 	/// The whale first jumps 10–100 units in x and 20–40 in z, both on the same side. It then
-	/// places ten waypoints 20–40 units away on one diagonal side of that new spot.
+	/// places ten waypoints 20–40 units along both x and z from that new spot, each on a diagonal
+	/// side of its own.
 	/// </summary>
 	void Start () {
 		if (Random.Range(0,2)==0) {
