@@ -82,8 +82,8 @@ public static class Build
         return s;
     }
 
-    // A prefab asset, out of the scene: registered with the host under path (its children under the paths below it, so
-    // that nothing in it runs or is found); scripts Instantiate it or Resources.Load it.
+    // A prefab asset, out of the scene: registered with the host under path (it and its children are then out of the
+    // scene, so nothing in it runs or is found); scripts Instantiate it or Resources.Load it.
     public static GameObject Prefab(GameObject go, string path)
     {
         EngineHost.RegisterPrefab(path, go);

@@ -35,7 +35,7 @@ public static class Program
     }
 }
 
-// The host's commands, one a line (see DESIGN.md "The host"); the tests drive the same ones.
+// The host's commands, one a line (see README.md "Play"); the tests drive the same ones.
 public static class Commands
 {
     public static void Run(string line)

@@ -24,9 +24,6 @@ public class iTween : MonoBehaviour
     static GameObject cameraFade;
     static float cameraFadeAlpha;
 
-    // The screen-fade alpha: 0 clear, 1 covered; 0 while no fade object exists.
-    public static float CameraFadeAlpha { get { return cameraFade != null ? cameraFadeAlpha : 0f; } }
-
     // Keys are kept in lower case, so "easeType" and "easetype" are the same key.
     public static Hashtable Hash(params object[] args)
     {

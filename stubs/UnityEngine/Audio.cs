@@ -11,7 +11,7 @@ namespace UnityEngine
         // Kept within 0..1, as Unity does.
         public float volume { get { return level; } set { level = Mathf.Clamp01(value); } }
         float level = 1f;
-        public bool loop, mute;
+        public bool loop;
         [System.NonSerialized] bool playing;
 
         public bool isPlaying { get { return playing; } }

@@ -23,7 +23,7 @@ namespace UnityEngine
 
         internal static void Register(GameObject go) { objects.Add(go); }
         internal static IEnumerable<GameObject> Live() { return objects.Where(g => !g.destroyed && !g.transform.root.gameObject.isAsset).ToArray(); }
-        static bool Awake(Behaviour b) { return building == 0 && !b.transform.root.gameObject.isAsset && b.owner.activeInHierarchy; }
+        static bool CanActivate(Behaviour b) { return building == 0 && !b.transform.root.gameObject.isAsset && b.owner.activeInHierarchy; }
 
         // ---- messages ----
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
@@ -74,11 +74,11 @@ namespace UnityEngine
         }
         internal static void Added(Component c)
         {
-            if (c is MonoBehaviour mb && Awake(mb)) Activate(mb);
+            if (c is MonoBehaviour mb && CanActivate(mb)) Activate(mb);
         }
         internal static void EnabledChanged(Behaviour b)
         {
-            if (!(b is MonoBehaviour mb) || !Awake(b)) return;
+            if (!(b is MonoBehaviour mb) || !CanActivate(b)) return;
             if (b.enabled) Activate(mb); else Send(mb, "OnDisable");
         }
         static List<GameObject> Tree(GameObject go)
@@ -132,7 +132,6 @@ namespace UnityEngine
             if (!scenes.TryGetValue(name, out Action builder)) { Debug.LogError("Scene '" + name + "' couldn't be loaded."); return; }
             foreach (GameObject go in Live().Where(g => g.transform.parent == null && !g.keepOnLoad)) DestroyNow(go);
             sceneName = name;
-            Time.levelLoadTime = Time.time;
             Build(builder);
         }
 

@@ -40,8 +40,7 @@ namespace UnityEngine
         public static Object Instantiate(Object original) { return Engine.Clone(original, null); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            Object o = Engine.Clone(original, null, true, position, rotation);
-            return o;
+            return Engine.Clone(original, null, true, position, rotation);
         }
         public static Object Instantiate(Object original, Transform parent) { return Engine.Clone(original, parent); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null); }
@@ -98,7 +97,6 @@ namespace UnityEngine
         {
             get { return !destroyed && activeFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
-        [Obsolete] public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
         public void SetActive(bool value) { Engine.SetActive(this, value); }
         public bool CompareTag(string t) { return tag == t; }
 
@@ -116,7 +114,6 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) { return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-        public Component GetComponent(string type) { return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type); }
         public Component[] GetComponents(Type type) { return components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray(); }
         public T[] GetComponents<T>() { return GetComponents(typeof(T)).Cast<T>().ToArray(); }
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
@@ -134,18 +131,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
         public Component GetComponentInChildren(Type type, bool includeInactive = false) { return GetComponentsInChildren(type, includeInactive).FirstOrDefault(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-        public Component GetComponentInParent(Type type)
-        {
-            for (Transform t = transform; t != null; t = t.parent) { Component c = t.gameObject.GetComponent(type); if (c != null) return c; }
-            return null;
-        }
-        public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            List<T> found = new List<T>();
-            for (Transform t = transform; t != null; t = t.parent) found.AddRange(t.gameObject.GetComponents<T>());
-            return found.ToArray();
-        }
 
         public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
@@ -190,15 +175,12 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public Component GetComponent(string type) { return owner.GetComponent(type); }
         public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
         public Component[] GetComponents(Type type) { return owner.GetComponents(type); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return owner.GetComponentInChildren<T>(includeInactive); }
         public Component GetComponentInChildren(Type type, bool includeInactive = false) { return owner.GetComponentInChildren(type, includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return owner.GetComponentsInChildren(type, includeInactive); }
-        public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) { return owner.GetComponentsInParent<T>(includeInactive); }
         public void SendMessage(string method) { owner.SendMessage(method); }
         public void SendMessage(string method, object value) { owner.SendMessage(method, value); }
         public void SendMessage(string method, object value, SendMessageOptions options) { owner.SendMessage(method, value, options); }
@@ -236,7 +218,6 @@ namespace UnityEngine
         public void CancelInvoke() { Engine.CancelInvoke(this, null); }
         public void CancelInvoke(string method) { Engine.CancelInvoke(this, method); }
         public bool IsInvoking(string method) { return Engine.IsInvoking(this, method); }
-        public bool IsInvoking() { return Engine.IsInvoking(this, null); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
         public Coroutine StartCoroutine(string method) { return StartCoroutine(method, null); }

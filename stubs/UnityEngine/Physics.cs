@@ -8,12 +8,12 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public Vector3 angularVelocity, centerOfMass;
+        public Vector3 angularVelocity;
         // A kinematic body is moved by its transform: it reads no velocity.
         public Vector3 velocity { get { return isKinematic ? Vector3.zero : linearVelocity; } set { linearVelocity = value; } }
         Vector3 linearVelocity;
         public float mass = 1f, drag, angularDrag = 0.05f, maxAngularVelocity = 7f;
-        public bool useGravity = true, isKinematic, freezeRotation, detectCollisions = true;
+        public bool useGravity = true, isKinematic, freezeRotation;
         Vector3 force, torque;
 
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }

@@ -133,21 +133,11 @@ namespace UnityEngine
             pixels = new Color[width * height];
             return true;
         }
-        public bool Resize(int width, int height, TextureFormat format, bool hasMipMap) { this.format = format; return Resize(width, height); }
 
-        int Wrap(int v, int size)
-        {
-            if (wrapMode == TextureWrapMode.Clamp) return Math.Clamp(v, 0, size - 1);
-            v %= size;
-            return v < 0 ? v + size : v;
-        }
-        public Color GetPixel(int x, int y) { return pixels[Wrap(y, height) * width + Wrap(x, width)]; }
         public Color[] GetPixels() { return (Color[])pixels.Clone(); }
         public Color[] GetPixels(int miplevel) { return GetPixels(); }
         public void SetPixels(Color[] colors) { Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length)); }
-        public void SetPixels(Color[] colors, int miplevel) { SetPixels(colors); }
         public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
 
         // Nothing is rendered, so the active render texture (or the screen) reads as opaque black.
         public void ReadPixels(Rect source, int destX, int destY)
@@ -186,7 +176,8 @@ namespace UnityEngine
             return png.ToArray();
         }
 
-        // Reads an 8-bit, non-interlaced PNG (grey, grey+alpha, RGB, RGBA); any other image gives a blank 2x2 texture.
+        // Reads an 8-bit, non-interlaced PNG (grey, grey+alpha, RGB, RGBA); a PNG of another kind gives a blank texture of its
+        // size, and data that is not a PNG a blank 2x2 texture (false).
         public bool LoadImage(byte[] data)
         {
             Resize(2, 2);

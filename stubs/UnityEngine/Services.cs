@@ -12,8 +12,6 @@ namespace UnityEngine
     {
         public static float deltaTime;
         public static float fixedDeltaTime = 0.02f, timeScale = 1f;
-        internal static float levelLoadTime;
-        public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
         // The game clock kept in double, so that a wait ends in the frame that reaches its time at any point of a session.
         internal static double clock;
         public static float time { get { return (float)clock; } }
@@ -21,7 +19,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             clock = 0;
-            deltaTime = levelLoadTime = 0f;
+            deltaTime = 0f;
             timeScale = 1f;
         }
     }
@@ -60,13 +58,10 @@ namespace UnityEngine
         internal double until;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public class WaitForEndOfFrame : YieldInstruction { }
-    public class WaitForFixedUpdate : YieldInstruction { }
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone;
         public float progress;
-        public int priority;
     }
 
     // Reads a local file (a path or a file:// url) at once.
@@ -224,22 +219,15 @@ namespace UnityEngine
         }
     }
 
-    public struct Resolution { public int width, height, refreshRate; }
     public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
     public static class Screen
     {
         public static int width = 1280, height = 720;
         public static int sleepTimeout = SleepTimeout.SystemSetting;
-        public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
         public static void SetResolution(int w, int h, bool full, int refreshRate = 0) { width = w; height = h; }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string h) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float a, float b) { } }
     [AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-    [AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string m) { } }
 }

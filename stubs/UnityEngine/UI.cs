@@ -76,7 +76,7 @@ namespace UnityEngine.UI
     public class ToggleGroup : MonoBehaviour
     {
         public bool allowSwitchOff;
-        // The enabled toggles on active objects that name this group (those that Unity registers with it).
+        // The toggles on active objects that name this group.
         internal IEnumerable<Toggle> Members() { return FindObjectsOfType<Toggle>().Where(t => t.group == this); }
         public bool AnyTogglesOn() { return Members().Any(t => t.isOn); }
         public IEnumerable<Toggle> ActiveToggles() { return Members().Where(t => t.isOn); }
