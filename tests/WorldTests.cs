@@ -13,14 +13,6 @@ public class WorldTests
     static void Near(Vector3 expected, Vector3 actual, float tolerance = 0.01f) { Assert.True((expected - actual).magnitude < tolerance, expected + " vs " + actual); }
     static Vector3 Flat(Vector3 v) { return new Vector3(v.x, 0f, v.z); }
 
-    // From the menu into the first mission of the style, its message closed (the test plays the purchases: billing answers unpaid).
-    static void Fly(string helicopter, string style, params string[] products)
-    {
-        Host.Menu();
-        foreach (string p in products) InAppManager.finished("com.studio.helicopter." + p);
-        Play(helicopter, style, 0);
-    }
-
     // Chooses the helicopter, style and mission in the menu and presses Play, its message closed.
     static string Play(string helicopter, string style, int mission)
     {
