@@ -173,7 +173,7 @@ namespace UnityEngine
             invokes.Add(new Pending { owner = mb, method = method, time = Time.clock + time, repeat = repeat });
         }
         internal static void CancelInvoke(MonoBehaviour mb, string method) { invokes.RemoveAll(p => p.owner == mb && (method == null || p.method == method)); }
-        internal static bool IsInvoking(MonoBehaviour mb, string method) { return invokes.Any(p => p.owner == mb && (method == null || p.method == method)); }
+        internal static bool IsInvoking(MonoBehaviour mb, string method) { return invokes.Any(p => p.owner == mb && p.method == method); }
 
         internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
         {
