@@ -375,10 +375,9 @@ public class MenuController : MonoBehaviour
     public void criar() {
         killHelicopters();
 
-        UnityEngine.UI.Button sender2 = sender.GetComponent<UnityEngine.UI.Button>();
         // The button name must equal the prefab name apart from case; First throws when no prefab
         // matches.
-        GameObject h2 = TrueFlyHeli.Where(h => h.name.ToLower() == sender2.name.ToLower()).First();
+        GameObject h2 = TrueFlyHeli.Where(h => h.name.ToLower() == sender.name.ToLower()).First();
         missionController.currentHelicopter = Instantiate(h2, new Vector3(missionController.Helipads[helipadId].transform.position.x, missionController.Helipads[helipadId].transform.position.y + 0.2f, missionController.Helipads[helipadId].transform.position.z), Quaternion.identity) as GameObject;
 
         // Drops the "(Clone)" suffix that Instantiate adds, so name lookups against prefab names
